@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+
+namespace SoapPanda
+{
+    //TR - 4.
+    /// <summary>
+    /// Contains a list of conditions and applies a group operator to each conditional statement.  The group operator can
+    /// be defined as a OR or AND
+    /// </summary>
+    public class GroupCondition
+    {
+        //TR - 4.III
+        //This is the operator (AND,OR) in the group (between conditions)
+        private LogicalOperator groupOperator;
+        public LogicalOperator GroupOperator
+        {
+            get { return groupOperator; }
+            set { groupOperator = value; }
+        }
+
+        //TR - 4.I
+        private List<Condition> conditions = new List<Condition>();
+        public List<Condition> Conditions
+        {
+            get { return conditions; }
+            set { conditions = value; }
+        }
+			
+        //TR - 4.II
+        /// <summary>
+        /// Method for testing all conditions on arithmetic operator and logical group operator
+        /// </summary>
+        /// <param name="input"></param>
+        /// <returns></returns>
+        private bool status = true;
+        public bool Test(string input)
+        {
+            status = true;
+
+            Condition prevCondition = null;
+            Condition condition = null;
+
+            for (int i = 0; i < conditions.Count; i++)
+            {
+                condition = conditions[i];
+                status = condition.Test(input);
+
+                //after one chence only, since the first one's condition Status will be assigned when it exits the loop
+                if (prevCondition != null)
+                {
+                    if (groupOperator == null)
+                        throw new Exception("No logical operator defined for the group condition evaluation");
+
+                    //apply the logical operation on two conditions
+                    status = groupOperator.Test(prevCondition.Status, condition.Status);
+                }
+				
+                prevCondition = condition;
+            }
+
+            return status;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace SoapPanda
+{
+    public enum OpenCloseState { Open = 0, Close = 1 };
+}

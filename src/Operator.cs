@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+
+namespace SoapPanda
+{
+    //TR - 1.
+    public enum ARITHMATIC_OPERATOR_TYPE
+    {
+        Equals, 
+        Conatains,// Note: if a node value is string, equals will return true or false; 
+        //If the value is an array (i.e. starting with [ and end with ]) use contains - returns true - if the array returns
+        LessThanEqualTo,
+        GreaterThanEqualTo
+    }
+
+    //TR - 2.
+    public enum LOGICAL_OPERATOR_TYPE
+    { 
+        And,
+        Or
+    }
+
+    //TR - 3.
+    /// <summary>
+    /// The logical operator class.  It defines a method for combining two conditions
+    /// according to its own type.
+    /// </summary>
+    public class LogicalOperator
+    {
+        //TR - 2.I
+        private LOGICAL_OPERATOR_TYPE logicType;
+        public LOGICAL_OPERATOR_TYPE LogicType
+        {
+            get { return logicType; }
+            set {logicType = value;}
+        }
+
+        //TR - 2.II
+        public LogicalOperator(LOGICAL_OPERATOR_TYPE logicType)
+        {
+            this.logicType = logicType;
+        }
+
+        //TR - 2.III
+        // Default operator used in computation of result from multiple conditions.
+        public LogicalOperator()
+        {
+            logicType = LOGICAL_OPERATOR_TYPE.And;
+        }
+
+        //TR - 2.IV
+        /// <summary>
+        ///  Comparison of logical condition over the conditions
+        /// </summary>
+        /// <param name="cond1"></param>
+        /// <param name="cond2"></param>
+        /// <returns></returns>
+        public bool Test(bool cond1, bool cond2)
+        {
+            switch (logicType)
+            {
+                // Check for logical And operator
+                case LOGICAL_OPERATOR_TYPE.And:
+                    // The expression one should be True in order to return value for expression two
+                    if (cond1)
+                    {
+                        return cond2;
+                    }
+                    else
+                    {
+                        return false;
+                    }
+
+                // Check for logical Or operator
+                case LOGICAL_OPERATOR_TYPE.Or:
+                    // If the expression one is false return result of expression two
+                    if (!cond1)
+                    {
+                        return cond2;
+                    }
+                    else
+                    {
+                        return true;
+                    }
+
+                default:
+                    // Return false if the logical operator is undefined
+                    return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoapPanda
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // Both calls must run before the first window is created.
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            // The application exits when the MDI form closes.
+            Application.Run(new MdiForm());
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SoapPanda
+{
+    //TF - 25.I
+    /// <summary>
+    /// Different possible modes of test case
+    /// </summary>
+    public enum TestCaseStatus { ReadyToRun = 0, InProgress = 1, Failed = 2, Passed = 3 };
+}
