@@ -61,11 +61,11 @@ namespace SoapPanda
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.GreaterThanEqualTo)
                             {
-                                return decInput.CompareTo(decValue) > 0 ? true : false;
+                                return decInput.CompareTo(decValue) >= 0 ? true : false;
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.LessThanEqualTo)
                             {
-                                return decInput.CompareTo(decValue) < 0 ? true : false;
+                                return decInput.CompareTo(decValue) <= 0 ? true : false;
                             }
                         }
                         break;
@@ -81,11 +81,11 @@ namespace SoapPanda
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.GreaterThanEqualTo)
                             {
-                                return dubInput.CompareTo(dubValue) > 0 ? true : false;
+                                return dubInput.CompareTo(dubValue) >= 0 ? true : false;
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.LessThanEqualTo)
                             {
-                                return dubInput.CompareTo(dubValue) < 0 ? true : false;
+                                return dubInput.CompareTo(dubValue) <= 0 ? true : false;
                             }
                         }
                         break;
@@ -101,11 +101,11 @@ namespace SoapPanda
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.GreaterThanEqualTo)
                             {
-                                return intInput.CompareTo(intValue) > 0 ? true : false;
+                                return intInput.CompareTo(intValue) >= 0 ? true : false;
                             }
                             else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.LessThanEqualTo)
                             {
-                                return intInput.CompareTo(intValue) < 0 ? true : false;
+                                return intInput.CompareTo(intValue) <= 0 ? true : false;
                             }
                         }
 
@@ -121,11 +121,11 @@ namespace SoapPanda
                         }
                         else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.GreaterThanEqualTo)
                         {
-                            return input.CompareTo(value) > 0 ? true : false;
+                            return input.CompareTo(value) >= 0 ? true : false;
                         }
                         else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.LessThanEqualTo)
                         {
-                            return input.CompareTo(value) < 0 ? true : false;
+                            return input.CompareTo(value) <= 0 ? true : false;
                         }
                         else if (this.operatorType == ARITHMATIC_OPERATOR_TYPE.Conatains)
                         {

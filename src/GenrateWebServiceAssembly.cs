@@ -192,14 +192,12 @@ namespace SoapPanda
             if (!dirinfo.Exists)
                 dirinfo.Create();
 
-            // The bin and code folders use relative paths resolved against the current working
-            // directory. They end up inside the folder created above only when that directory is
-            // the application base directory.
-            DirectoryInfo dirinfoBin = new DirectoryInfo(webServiceClientNamespace + "\\bin");
+            // The bin and code folders are made inside the folder created above.
+            DirectoryInfo dirinfoBin = new DirectoryInfo(Path.Combine(dirinfo.FullName, "bin"));
             if (!dirinfoBin.Exists)
                 dirinfoBin.Create();
 
-            DirectoryInfo dirinfoCode = new DirectoryInfo(webServiceClientNamespace + "\\code");
+            DirectoryInfo dirinfoCode = new DirectoryInfo(Path.Combine(dirinfo.FullName, "code"));
             if (!dirinfoCode.Exists)
                 dirinfoCode.Create();
 
@@ -349,11 +347,11 @@ namespace SoapPanda
             if (!dirinfo.Exists)
                 dirinfo.Create();
 
-            DirectoryInfo dirinfoBin = new DirectoryInfo(webServiceClientNamespace + "\\bin");
+            DirectoryInfo dirinfoBin = new DirectoryInfo(Path.Combine(dirinfo.FullName, "bin"));
             if (!dirinfoBin.Exists)
                 dirinfoBin.Create();
 
-            DirectoryInfo dirinfoCode = new DirectoryInfo(webServiceClientNamespace + "\\code");
+            DirectoryInfo dirinfoCode = new DirectoryInfo(Path.Combine(dirinfo.FullName, "code"));
             if (!dirinfoCode.Exists)
                 dirinfoCode.Create();
 

@@ -44,17 +44,19 @@ namespace SoapPanda
             for (int i = 0; i < conditions.Count; i++)
             {
                 condition = conditions[i];
-                status = condition.Test(input);
+                bool conditionStatus = condition.Test(input);
 
-                //after one chence only, since the first one's condition Status will be assigned when it exits the loop
+                //the first condition starts the result, each later one is combined with the result so far
                 if (prevCondition != null)
                 {
                     if (groupOperator == null)
                         throw new Exception("No logical operator defined for the group condition evaluation");
 
-                    //apply the logical operation on two conditions
-                    status = groupOperator.Test(prevCondition.Status, condition.Status);
+                    //apply the logical operation on the result so far and this condition
+                    status = groupOperator.Test(status, conditionStatus);
                 }
+                else
+                    status = conditionStatus;
 				
                 prevCondition = condition;
             }

@@ -964,7 +964,7 @@ namespace SoapPanda {
 
 		/// <summary> Load test plan to the TestPlan object.</summary>
 		/// <param name="path">path to the test plan .spxml file</param>
-		private void LoadTestPlan(string path) {
+		public void LoadTestPlan(string path) {
 			FileStream fs = null;
 			try {
 				FileInfo fi = new FileInfo(path);

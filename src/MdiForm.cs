@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Web.Services.Protocols;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace SoapPanda {
+	/// <summary>
+	/// The main window: an MDI container with one plan window (MainForm) a test plan. It keeps
+	/// the history of typed addresses between runs.
+	/// </summary>
+	public partial class MdiForm : Form {
+		/// <summary>
+		/// The history of addresses is kept beside the executable.
+		/// </summary>
+		private static string suggestionDictionaryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "suggestion_dictionary.xml");
+		private SerializableDictionary<string, object> suggestionDictionary;
+
+		public MdiForm() {
+			InitializeComponent();
+			this.Icon = Resource.soap2;
+			suggestionDictionary = LoadDictionary(suggestionDictionaryPath);
+			if (!suggestionDictionary.ContainsKey("ComboBoxUrlHistory")) {
+				suggestionDictionary["ComboBoxUrlHistory"] = new List<string>();
+			}
+		}
+
+		public static void SaveDictionary(string path, SerializableDictionary<string, object> dict) {
+			XmlSerializer serializer = new XmlSerializer(typeof(SerializableDictionary<string, object>));
+			using (XmlWriter writer = XmlWriter.Create(path)) {
+				serializer.Serialize(writer, dict);
+			}
+		}
+
+		/// <summary>
+		/// Reads a dictionary written by SaveDictionary; a missing file gives an empty one.
+		/// </summary>
+		public static SerializableDictionary<string, object> LoadDictionary(string path) {
+			if (!File.Exists(path)) {
+				return new SerializableDictionary<string, object>();
+			}
+			XmlSerializer serializer = new XmlSerializer(typeof(SerializableDictionary<string, object>));
+			using (XmlReader reader = XmlReader.Create(path)) {
+				return (SerializableDictionary<string, object>) serializer.Deserialize(reader);
+			}
+		}
+
+		/// <summary>
+		/// Generates the proxy for a new plan and opens its plan window; null when the proxy could
+		/// not be made (the generator has already said why).
+		/// </summary>
+		public MainForm NewTestPlan(string name, string wsdl, string targetUrl, string username, string password, bool isWebMethodOnly) {
+			Assembly assembly = GenrateWebServiceAssembly.GetWebReferenceAssemblyFromWsdl(name, wsdl, username, password, "Soap");
+			if (assembly == null) {
+				return null;
+			}
+			TestPlan test = new TestPlan(name, wsdl, targetUrl, username, password, assembly.FullName, assembly.Location, isWebMethodOnly);
+			return ShowTestPlan(test, assembly, AppDomain.CurrentDomain.BaseDirectory);
+		}
+
+		/// <summary>
+		/// Opens a saved plan in a new plan window. Its proxy assembly is loaded first, so that
+		/// the complex types of its test data are found while the plan is read.
+		/// </summary>
+		public MainForm OpenTestPlan(string path) {
+			XmlDocument doc = new XmlDocument();
+			doc.Load(path);
+			string assemblyPath = doc.SelectSingleNode("/TestPlan/AssemblyPath").InnerText;
+			Assembly assembly = Assembly.LoadFrom(assemblyPath);
+			TestPlan placeholder = new TestPlan(null, null, null, null, null, assembly.FullName, assemblyPath, false);
+			MainForm form = ShowTestPlan(placeholder, assembly, Path.GetDirectoryName(Path.GetFullPath(path)));
+			form.LoadTestPlan(path);
+			form.PopulateTree(assembly);
+			return form;
+		}
+
+		private MainForm ShowTestPlan(TestPlan test, Assembly assembly, string directory) {
+			MainForm form = new MainForm(suggestionDictionary);
+			form.Test = test;
+			form.SoapAssembly = assembly;
+			foreach (Type type in assembly.GetTypes()) {
+				if (type.IsSubclassOf(typeof(SoapHttpClientProtocol))) {
+					form.SoapClientNamespace = type.Namespace;
+				}
+			}
+			form.DefaultDirectory = directory;
+			if (test.Name != null) {
+				form.LockFieldDictionary = LoadDictionary(directory + string.Format("\\{0}_lockedfield_dictionary.xml", test.Name));
+				form.PopulateTree(assembly);
+				form.Text = test.Name + " Soap Tester";
+			}
+			else {
+				form.LockFieldDictionary = new SerializableDictionary<string, object>();
+			}
+			form.MdiParent = this;
+			form.Show();
+
+			MainformToolStripButton button = new MainformToolStripButton();
+			button.LaunchForm = form;
+			button.Text = form.Text.Replace(" Soap Tester", string.Empty);
+			toolStrip2.Items.Add(button);
+			return form;
+		}
+
+		private void newTestPlanMenuItem_Click(object sender, EventArgs e) {
+			TestPlanProperty frm = new TestPlanProperty((List<string>) suggestionDictionary["ComboBoxUrlHistory"]);
+			if (frm.ShowDialog() == DialogResult.OK) {
+				NewTestPlan(frm.TestPlanName, frm.WsdlLocation, frm.TargetUrl, frm.Username, frm.Password, frm.IsWebMethodOnly);
+			}
+		}
+
+		private void openTestPlanMenuItem_Click(object sender, EventArgs e) {
+			OpenFileDialog df = new OpenFileDialog();
+			df.Filter = "soap panda files (*.spxml)|*.spxml|All files (*.*)|*.*";
+			df.FilterIndex = 1;
+			df.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			if (df.ShowDialog() == DialogResult.OK) {
+				try {
+					OpenTestPlan(df.FileName);
+				}
+				catch (Exception ex) {
+					MessageBox.Show(ex.Message, this.Text);
+				}
+			}
+		}
+
+		private void exitMenuItem_Click(object sender, EventArgs e) {
+			Close();
+		}
+
+		private void MdiForm_FormClosed(object sender, FormClosedEventArgs e) {
+			SaveDictionary(suggestionDictionaryPath, suggestionDictionary);
+		}
+	}
+}
