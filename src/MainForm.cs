@@ -329,11 +329,11 @@ namespace SoapPanda {
 							&& (LockFieldDictionary[arr_btn.Name].GetType().Name == fi.FieldType.Name)) {
 							arr_btn.Tag = lockFieldDictionary[arr_btn.Name];
 							ckbox.Tag = arr_btn;
-							ckbox.LockState = LockState.Unlock;
+							ckbox.LockState = LockState.Lock;
 						}
 						else {
 							ckbox.Tag = arr_btn;
-							ckbox.LockState = LockState.Lock;
+							ckbox.LockState = LockState.Unlock;
 						}
 
 						// Rows are CONTROL_HEIGHT + OFFSET apart: 25 + 10 = 35 pixels, so rows sit
@@ -455,6 +455,24 @@ namespace SoapPanda {
 							ckbox.Tag = txt;
 							txt.Tag = null;
 						}
+
+						System.Windows.Forms.Button btnGet = new Button();
+						btnGet.Location = new System.Drawing.Point(offset2 + labelWidth + 20 + txtWidth + offset1, offset3);
+						btnGet.Name = string.Format("{0}_btnget", fi.Name);
+						btnGet.Text = "Get";
+						btnGet.Size = new System.Drawing.Size(btnWidth, ctrHeight);
+						btnGet.Tag = fi;
+						btnGet.Click += new EventHandler(btnGet_Click);
+						panl.Controls.Add(btnGet);
+
+						System.Windows.Forms.Button btnSet = new Button();
+						btnSet.Location = new System.Drawing.Point(offset2 + labelWidth + 20 + btnWidth + txtWidth + offset1, offset3);
+						btnSet.Name = string.Format("{0}_btnset", fi.Name);
+						btnSet.Text = "Set";
+						btnSet.Size = new System.Drawing.Size(btnWidth, ctrHeight);
+						btnSet.Tag = fi;
+						btnSet.Click += new EventHandler(btnSet_Click);
+						panl.Controls.Add(btnSet);
 						offset3 = offset3 + ctrHeight + offset1;
 					}
 				}

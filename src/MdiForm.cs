@@ -18,10 +18,18 @@ namespace SoapPanda {
 		/// </summary>
 		private static string suggestionDictionaryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "suggestion_dictionary.xml");
 		private SerializableDictionary<string, object> suggestionDictionary;
+		/// <summary>
+		/// Mono's RevertMerge(target) throws when nothing is merged into the target, and every
+		/// plan window reverts before it merges: this strip, with one hidden item (an empty strip
+		/// does not merge), stands merged while no plan window's tool strip is.
+		/// </summary>
+		private ToolStrip emptyToolStrip = new ToolStrip();
 
 		public MdiForm() {
 			InitializeComponent();
 			this.Icon = Resource.soap2;
+			emptyToolStrip.Items.Add(new ToolStripSeparator() { Available = false });
+			ToolStripManager.Merge(emptyToolStrip, toolStrip1);
 			suggestionDictionary = LoadDictionary(suggestionDictionaryPath);
 			if (!suggestionDictionary.ContainsKey("ComboBoxUrlHistory")) {
 				suggestionDictionary["ComboBoxUrlHistory"] = new List<string>();
@@ -96,6 +104,7 @@ namespace SoapPanda {
 				form.LockFieldDictionary = new SerializableDictionary<string, object>();
 			}
 			form.MdiParent = this;
+			form.FormClosed += delegate { ToolStripManager.Merge(emptyToolStrip, toolStrip1); };
 			form.Show();
 
 			MainformToolStripButton button = new MainformToolStripButton();
