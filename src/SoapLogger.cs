@@ -16,7 +16,7 @@ namespace SoapPanda
     {
         private string filename;
         private Stream oldStream;
-        private RequestStream newStream;
+        private MemoryStream newStream;
 
         public override object GetInitializer(LogicalMethodInfo methodInfo, SoapExtensionAttribute attribute)
         {
@@ -36,15 +36,20 @@ namespace SoapPanda
         public override Stream ChainStream(Stream stream)
         {
             oldStream = stream;
-            newStream = new RequestStream(this);
+            newStream = new MemoryStream();
             return newStream;
         }
 
+        /// <summary>
+        /// The client has flushed the whole request into the chained stream by AfterSerialize;
+        /// the reply is read from the network before deserialization.
+        /// </summary>
         public override void ProcessMessage(SoapMessage message)
         {
-            if (message.Stage == SoapMessageStage.BeforeSerialize)
+            if (message.Stage == SoapMessageStage.AfterSerialize)
             {
-                newStream.IsRequest = true;
+                Log("SoapRequest", newStream.ToArray());
+                newStream.WriteTo(oldStream);
             }
             else if (message.Stage == SoapMessageStage.BeforeDeserialize)
             {
@@ -52,18 +57,6 @@ namespace SoapPanda
                 Log("SoapResponse", newStream.ToArray());
                 newStream.Position = 0;
             }
-        }
-
-        /// <summary>
-        /// The client's XML writer closes the request stream once it has written everything, so
-        /// the request is logged and passed on then.
-        /// </summary>
-        private void RequestClosed()
-        {
-            byte[] envelope = newStream.ToArray();
-            Log("SoapRequest", envelope);
-            oldStream.Write(envelope, 0, envelope.Length);
-            oldStream.Flush();
         }
 
         private void Log(string stage, byte[] envelope)
@@ -90,27 +83,6 @@ namespace SoapPanda
                 {
                     activeForm.WebBrowserResponse.DocumentText = rendered;
                 }
-            }
-        }
-
-        private class RequestStream : MemoryStream
-        {
-            private SoapLogger logger;
-            public bool IsRequest;
-
-            public RequestStream(SoapLogger logger)
-            {
-                this.logger = logger;
-            }
-
-            public override void Close()
-            {
-                if (IsRequest)
-                {
-                    IsRequest = false;
-                    logger.RequestClosed();
-                }
-                base.Close();
             }
         }
     }
