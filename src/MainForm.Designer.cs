@@ -606,6 +606,9 @@ namespace SoapPanda {
 			get { return webBrowserResponse; }
 			set { webBrowserResponse = value; }
 		}
+		public System.Windows.Forms.ToolStrip ToolStrip1 {
+			get { return toolStrip1; }
+		}
 		public System.Windows.Forms.WebBrowser WebBrowserRequest {
 			get { return webBrowserRequest; }
 			set { webBrowserRequest = value; }

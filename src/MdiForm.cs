@@ -104,7 +104,12 @@ namespace SoapPanda {
 				form.LockFieldDictionary = new SerializableDictionary<string, object>();
 			}
 			form.MdiParent = this;
-			form.FormClosed += delegate { ToolStripManager.Merge(emptyToolStrip, toolStrip1); };
+			// Mono raises no Activated for the plan window that comes forward when another closes,
+			// so its tool strip is merged here.
+			form.FormClosed += delegate {
+				MainForm next = ActiveMdiChild as MainForm;
+				ToolStripManager.Merge(next != null ? next.ToolStrip1 : emptyToolStrip, toolStrip1);
+			};
 			form.Show();
 
 			MainformToolStripButton button = new MainformToolStripButton();
