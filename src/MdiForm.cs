@@ -66,26 +66,23 @@ namespace SoapPanda {
 				return null;
 			}
 			TestPlan test = new TestPlan(name, wsdl, targetUrl, username, password, assembly.FullName, assembly.Location, isWebMethodOnly);
-			return ShowTestPlan(test, assembly, AppDomain.CurrentDomain.BaseDirectory);
+			return ShowTestPlan(test, assembly, null);
 		}
 
 		/// <summary>
-		/// Opens a saved plan in a new plan window. Its proxy assembly is loaded first, so that
-		/// the complex types of its test data are found while the plan is read.
+		/// Opens a saved plan in a new plan window; null when it could not be read (LoadTestPlan
+		/// has said why). Its proxy assembly is loaded first, so that the complex types of its
+		/// test data are found while the plan is read.
 		/// </summary>
 		public MainForm OpenTestPlan(string path) {
 			XmlDocument doc = new XmlDocument();
 			doc.Load(path);
 			string assemblyPath = doc.SelectSingleNode("/TestPlan/AssemblyPath").InnerText;
 			Assembly assembly = Assembly.LoadFrom(assemblyPath);
-			TestPlan placeholder = new TestPlan(null, null, null, null, null, assembly.FullName, assemblyPath, false);
-			MainForm form = ShowTestPlan(placeholder, assembly, Path.GetDirectoryName(Path.GetFullPath(path)));
-			form.LoadTestPlan(path);
-			form.PopulateTree(assembly);
-			return form;
+			return ShowTestPlan(new TestPlan(null, null, null, null, null, assembly.FullName, assemblyPath, false), assembly, path);
 		}
 
-		private MainForm ShowTestPlan(TestPlan test, Assembly assembly, string directory) {
+		private MainForm ShowTestPlan(TestPlan test, Assembly assembly, string path) {
 			MainForm form = new MainForm(suggestionDictionary);
 			form.Test = test;
 			form.SoapAssembly = assembly;
@@ -94,15 +91,15 @@ namespace SoapPanda {
 					form.SoapClientNamespace = type.Namespace;
 				}
 			}
-			form.DefaultDirectory = directory;
-			if (test.Name != null) {
-				form.LockFieldDictionary = LoadDictionary(directory + string.Format("\\{0}_lockedfield_dictionary.xml", test.Name));
-				form.PopulateTree(assembly);
-				form.Text = test.Name + " Soap Tester";
+			if (path != null) {
+				form.LoadTestPlan(path);
+				if (form.Test.Name == null) {
+					return null;
+				}
 			}
-			else {
-				form.LockFieldDictionary = new SerializableDictionary<string, object>();
-			}
+			form.LockFieldDictionary = LoadDictionary(form.DefaultDirectory + string.Format("\\{0}_lockedfield_dictionary.xml", form.Test.Name));
+			form.PopulateTree(assembly);
+			form.Text = form.Test.Name + " Soap Tester";
 			form.MdiParent = this;
 			// Mono raises no Activated for the plan window that comes forward when another closes,
 			// so its tool strip is merged here.
@@ -114,7 +111,7 @@ namespace SoapPanda {
 
 			MainformToolStripButton button = new MainformToolStripButton();
 			button.LaunchForm = form;
-			button.Text = form.Text.Replace(" Soap Tester", string.Empty);
+			button.Text = form.Test.Name;
 			toolStrip2.Items.Add(button);
 			return form;
 		}
