@@ -1612,7 +1612,7 @@ namespace SoapPanda {
 			dlg.FilterIndex = 0;
 			if (dlg.ShowDialog() == DialogResult.OK) {
 				//file name without path and extension
-				string childFormNumber = dlg.FileName.Substring(dlg.FileName.LastIndexOf('\\') + 1);
+				string childFormNumber = Path.GetFileName(dlg.FileName);
 				childFormNumber = childFormNumber.Substring(0, childFormNumber.LastIndexOf('.'));
 
 				this.Test.Name = childFormNumber;
