@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SoapPanda.Tests {
+	public class TestPlanWindowTests : IClassFixture<SampleServiceFixture> {
+		private readonly SampleServiceFixture service;
+
+		public TestPlanWindowTests(SampleServiceFixture service) {
+			this.service = service;
+		}
+
+		private static TreeNode Child(TreeNode node, string text) {
+			return node.Nodes.Cast<TreeNode>().SingleOrDefault(n => n.Text == text);
+		}
+
+		/// <summary>
+		/// A new plan shows the proxy class with its web methods; Properties and Fields only when
+		/// the plan is not for web methods only, and the data classes only then too.
+		/// </summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void NewPlanShowsProxyClassAndMethods(bool isWebMethodOnly) {
+			Ui.Run(() => {
+				using (Dialogs dialogs = new Dialogs()) {
+					MdiForm mdi = Ui.ShowMain();
+					MainForm form = mdi.NewTestPlan("TreePlan", service.WsdlUrl, service.Url, "", "", isWebMethodOnly);
+					Ui.Pump();
+
+					Assert.Empty(dialogs.Messages);
+					TreeNode root = Ui.Get<TreeView>(form, "treeView1").Nodes.Cast<TreeNode>().Single();
+					TreeNode proxy = Child(root, "TreePlan.SampleService");
+					Assert.NotNull(proxy);
+					string[] methods = Child(proxy, "Methods").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+					Assert.Superset(new[] { "Describe", "Divide", "Range", "Repeat", "Summarize" }.ToHashSet(), methods.ToHashSet());
+					Assert.Equal(!isWebMethodOnly, Child(proxy, "Properties") != null);
+					Assert.Equal(!isWebMethodOnly, Child(proxy, "Fields") != null);
+					Assert.Equal(!isWebMethodOnly, Child(root, "TreePlan.Order") != null);
+				}
+			});
+		}
+
+		/// <summary>
+		/// Each plan window has its button on the main window's second tool strip, until it closes.
+		/// </summary>
+		[Fact]
+		public void PlanWindowsHaveButtonsOnSecondToolStrip() {
+			Ui.Run(() => {
+				using (new Dialogs()) {
+					MdiForm mdi = Ui.ShowMain();
+					MainForm first = mdi.NewTestPlan("FirstPlan", service.WsdlUrl, service.Url, "", "", true);
+					MainForm second = mdi.NewTestPlan("SecondPlan", service.WsdlUrl, service.Url, "", "", true);
+					Ui.Pump();
+					Assert.Equal(new[] { "FirstPlan", "SecondPlan" }, mdi.ToolStrip2.Items.Cast<ToolStripItem>().Select(i => i.Text));
+					Assert.Same(second, ((MainformToolStripButton) mdi.ToolStrip2.Items[1]).LaunchForm);
+
+					first.Close();
+					Ui.Pump();
+					Assert.Same(second, ((MainformToolStripButton) mdi.ToolStrip2.Items.Cast<ToolStripItem>().Single()).LaunchForm);
+				}
+			});
+		}
+	}
+}
