@@ -38,7 +38,7 @@ namespace SoapPanda
             this.cmbOperator.DataSource = Enum.GetNames(typeof(ARITHMATIC_OPERATOR_TYPE));
             this.cmbValType.DataSource = Enum.GetNames(typeof(ValueType));
             this.txtXPath.Text = this.condition.XPath;
-            this.cmbOperator.Text = this.condition.ConditionOperator.ToString();
+            this.cmbOperator.Text = this.condition.ConditionOperator.OperatorType.ToString();
             this.cmbValType.Text = this.condition.ConditionValueType.ToString();
             this.txtExpVal.Text = this.condition.ExpectedValue;
             this.txtActVal.Text = this.condition.ActualValue;

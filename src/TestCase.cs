@@ -246,6 +246,7 @@ namespace SoapPanda
             bool passed = false;
             ret = null;
             actualResponse = string.Empty;
+            errorMessage = string.Empty;
 
             MainForm activeForm = MainForm.GetActiveMainForm();
 
@@ -278,8 +279,8 @@ namespace SoapPanda
 
                     if (objInstance == null)
                     {
-                        // Returns false with the status and error message unchanged when no type
-                        // is found, so the case still shows ReadyToRun.
+                        // Returns false with the status unchanged and no error message when no
+                        // type is found, so the case still shows ReadyToRun.
                         return false;
                     }
                 }
