@@ -75,8 +75,8 @@ namespace SoapPanda
             // OK handler makes the same IsArray test to decide which editor to read back from.
             if (this.obj.GetType().IsArray)
             {
-                this.cmplxArray = new ComplexTypeArray(this.assembly, (ArrayList)this.obj, ((ArrayList)this.obj).GetType().GetElementType(), this.objPanel, this.activeForm.LockFieldDictionary, true, false);
-                this.objPanel.Controls.Add(this.cmplx);
+                this.cmplxArray = new ComplexTypeArray(this.assembly, new ArrayList((Array)this.obj), this.obj.GetType().GetElementType(), this.objPanel, this.activeForm.LockFieldDictionary, true, false);
+                this.objPanel.Controls.Add(this.cmplxArray);
             }
             else
             {
@@ -120,6 +120,8 @@ namespace SoapPanda
                 if (this.obj.GetType().IsArray)
                 {
                     this.cmplxArray.SetAll();
+                    // The editor works on a copy; the stored array keeps its length.
+                    ((ArrayList)this.cmplxArray.Instance).CopyTo(0, (Array)this.obj, 0, Math.Min(((ArrayList)this.cmplxArray.Instance).Count, ((Array)this.obj).Length));
                 }
                 else
                 {
