@@ -49,8 +49,10 @@ namespace SoapPanda
             base.SizeGripStyle = SizeGripStyle.Show;
             this.Text = "ComplexProperty";
             base.Load += new EventHandler(this.ComplexProperty_Load);
-            base.Resize += new EventHandler(this.ComplexProperty_Resize);
             base.ResumeLayout(false);
+            // Mono scales the form to its font in ResumeLayout; the panels that Resize lays out
+            // exist only from Load on.
+            base.Resize += new EventHandler(this.ComplexProperty_Resize);
         }
 
         /// <summary>
