@@ -146,6 +146,7 @@ namespace SoapPanda {
 			this.Name = "MdiForm";
 			this.Text = "Soap Panda";
 			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MdiForm_FormClosed);
+			this.MdiChildActivate += new System.EventHandler(this.MdiForm_MdiChildActivate);
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
 			this.toolStrip1.ResumeLayout(false);

@@ -101,19 +101,35 @@ namespace SoapPanda {
 			form.PopulateTree(assembly);
 			form.Text = form.Test.Name + " Soap Tester";
 			form.MdiParent = this;
-			// Mono raises no Activated for the plan window that comes forward when another closes,
-			// so its tool strip is merged here.
-			form.FormClosed += delegate {
-				MainForm next = ActiveMdiChild as MainForm;
-				ToolStripManager.Merge(next != null ? next.ToolStrip1 : emptyToolStrip, toolStrip1);
-			};
+			// The plan window's own FormClosing has reverted the merge, whichever window is in front.
+			form.FormClosing += delegate { MergeFrontToolStrip(form); };
 			form.Show();
 
 			MainformToolStripButton button = new MainformToolStripButton();
 			button.LaunchForm = form;
 			button.Text = form.Test.Name;
 			toolStrip2.Items.Add(button);
+			// Save As renames the plan and its window.
+			form.TextChanged += delegate { button.Text = form.Test.Name; };
 			return form;
+		}
+
+		/// <summary>
+		/// Mono raises a plan window's Activated on some switches only (none when another closes),
+		/// so the tool strip of the plan window in front is merged here on every switch.
+		/// </summary>
+		private void MdiForm_MdiChildActivate(object sender, EventArgs e) {
+			ToolStripManager.RevertMerge(toolStrip1);
+			MergeFrontToolStrip(null);
+		}
+
+		/// <summary>
+		/// Merges the tool strip of the plan window in front, unless that is the closing one; with
+		/// none, the hidden strip.
+		/// </summary>
+		private void MergeFrontToolStrip(Form closing) {
+			MainForm front = ActiveMdiChild as MainForm;
+			ToolStripManager.Merge(front != null && front != closing ? front.ToolStrip1 : emptyToolStrip, toolStrip1);
 		}
 
 		private void newTestPlanMenuItem_Click(object sender, EventArgs e) {

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -43,11 +45,14 @@ namespace SoapPanda.Tests {
 
 		/// <summary>
 		/// Each plan window has its button on the main window's second tool strip, until it closes.
+		/// The main window closes with two plan windows open and writes the address history.
 		/// </summary>
 		[Fact]
 		public void PlanWindowsHaveButtonsOnSecondToolStrip() {
 			Ui.Run(() => {
 				using (new Dialogs()) {
+					string history = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "suggestion_dictionary.xml");
+					File.Delete(history);
 					MdiForm mdi = Ui.ShowMain();
 					MainForm first = mdi.NewTestPlan("FirstPlan", service.WsdlUrl, service.Url, "", "", true);
 					MainForm second = mdi.NewTestPlan("SecondPlan", service.WsdlUrl, service.Url, "", "", true);
@@ -58,6 +63,11 @@ namespace SoapPanda.Tests {
 					first.Close();
 					Ui.Pump();
 					Assert.Same(second, ((MainformToolStripButton) mdi.ToolStrip2.Items.Cast<ToolStripItem>().Single()).LaunchForm);
+
+					mdi.NewTestPlan("ThirdPlan", service.WsdlUrl, service.Url, "", "", true);
+					mdi.Close();
+					Ui.Pump();
+					Assert.True(File.Exists(history));
 				}
 			});
 		}
