@@ -1406,6 +1406,7 @@ namespace SoapPanda {
 			Object val = Util.ConvertTextToParameterType(panel1.Controls[index].Text, type);
 			if (val == null) {
 				MessageBox.Show(string.Format("Type '{0}' not supported. ", type.Name));
+				return;
 			}
 			try {
 				// SetProperty and SetField are both given, so one call writes either kind of

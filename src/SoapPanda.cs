@@ -348,15 +348,19 @@ namespace SoapPanda
                     {
                         button.LockFieldDictionary.Remove(tag.Name);
                     }
-                    // Complex editors store the object held in their Tag, text boxes store their
-                    // text; any other control type ends up locked with no saved entry.
+                    // Complex editors store the object held in their Tag, check boxes their
+                    // Checked, text boxes and enum combo boxes their text.
                     if (tag is ComplexTypeButton || tag is ComplexTypeArrayButton)
                     {
                         button.LockFieldDictionary.Add(tag.Name, tag.Tag);
                     }
-                    else if (tag is TextBox)
+                    else if (tag is CheckBox)
                     {
-                        button.LockFieldDictionary.Add(tag.Name, ((TextBox)tag).Text);
+                        button.LockFieldDictionary.Add(tag.Name, ((CheckBox)tag).Checked);
+                    }
+                    else if (tag is TextBox || tag is ComboBox)
+                    {
+                        button.LockFieldDictionary.Add(tag.Name, tag.Text);
                     }
                 }
                 else

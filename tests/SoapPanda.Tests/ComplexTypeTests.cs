@@ -29,6 +29,7 @@ namespace SoapPanda.Tests {
 		/// <summary>
 		/// An Order typed into the nested editors, its items added through the array editor, reaches
 		/// the service through Invoke Method, which reads the open array editor's list without SetAll.
+		/// A locked check box and a locked enum are set again when their method's form is rebuilt.
 		/// </summary>
 		[Fact]
 		public void OrderFilledInEditorsReachesSummarize() {
@@ -63,6 +64,18 @@ namespace SoapPanda.Tests {
 					Assert.Equal(2, Field(summary, "ItemCount"));
 					Assert.Equal(5, Field(summary, "TotalQuantity"));
 					Assert.Equal("pen, ink", Field(summary, "Names"));
+
+					TreeNode describe = methods.Nodes.Cast<TreeNode>().Single(n => n.Text == "Describe");
+					Ui.Get<TreeView>(form, "treeView1").SelectedNode = describe;
+					((CheckBox) panel1.Controls["loud_chk"]).Checked = true;
+					panel1.Controls["shade_cmb"].Text = "Blue";
+					Ui.Call(panel1.Controls["loud_btn_lock_unlock"], "OnClick", EventArgs.Empty);
+					Ui.Call(panel1.Controls["shade_btn_lock_unlock"], "OnClick", EventArgs.Empty);
+					Ui.Get<TreeView>(form, "treeView1").SelectedNode = methods.Nodes.Cast<TreeNode>().Single(n => n.Text == "Summarize");
+					Ui.Get<TreeView>(form, "treeView1").SelectedNode = describe;
+					Ui.Pump();
+					Assert.True(((CheckBox) panel1.Controls["loud_chk"]).Checked);
+					Assert.Equal("Blue", panel1.Controls["shade_cmb"].Text);
 				}
 			});
 		}

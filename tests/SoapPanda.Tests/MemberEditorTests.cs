@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,7 +24,8 @@ namespace SoapPanda.Tests {
 
 		/// <summary>
 		/// The Properties editor of the proxy and the Fields editor of a data class write a
-		/// member with Set and read it back with Get.
+		/// member with Set and read it back with Get; Set leaves a member whose type can't be
+		/// converted from text as it was.
 		/// </summary>
 		[Fact]
 		public void SetWritesAndGetReadsPropertiesAndFields() {
@@ -37,6 +40,12 @@ namespace SoapPanda.Tests {
 					Assert.Equal("5000", SetThenGet(form, proxy.Nodes.Cast<TreeNode>().Single(n => n.Text == "Properties"), "Timeout", "5000"));
 					Assert.Equal("pen", SetThenGet(form, item.Nodes.Cast<TreeNode>().Single(n => n.Text == "Fields"), "nameField", "pen"));
 					Assert.Empty(dialogs.Messages);
+
+					Ui.Get<TreeView>(form, "treeView1").SelectedNode = proxy.Nodes.Cast<TreeNode>().Single(n => n.Text == "Properties");
+					SoapHttpClientProtocol client = (SoapHttpClientProtocol) Ui.Get<MethodPanel>(form, "panel1").Instance;
+					CookieContainer cookies = client.CookieContainer = new CookieContainer();
+					((Button) Ui.Get<MethodPanel>(form, "panel1").Controls["CookieContainer_btnset"]).PerformClick();
+					Assert.Same(cookies, client.CookieContainer);
 				}
 			});
 		}
