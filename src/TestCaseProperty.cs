@@ -108,10 +108,11 @@ namespace SoapPanda
         private void btnOk_Click(object sender, EventArgs e)
         {
             // A locked name has already been saved, so OK only closes the dialog, without checking
-            // duplicates or marking the plan dirty.
+            // duplicates or marking the plan dirty. The OK button carries no DialogResult, so that
+            // the returns below keep the dialog open; setting it here closes the dialog.
             if (txtTestCaseName.ReadOnly==true)
             {
-                this.Close();
+                this.DialogResult = DialogResult.OK;
                 return;
             }
             if (string.IsNullOrEmpty(txtTestCaseName.Text))
@@ -141,7 +142,7 @@ namespace SoapPanda
             this.testCase.Name  = TestCaseName;
             MainForm.GetActiveMainForm().IsTestPlanDirty = true;
 
-            this.Close();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void SaveTestCaseDlg_Load(object sender, EventArgs e)

@@ -279,7 +279,10 @@ namespace SoapPanda
 
         private void SetGroups(int column) 
         {
-            // Groups from the previous column must be cleared before the new ones are added.
+            // Groups from the previous column must be cleared before the new ones are added. Mono
+            // lays the list out again on each item's new group while the others still point at the
+            // cleared ones, so the layout waits until every item has its group.
+            myListView.BeginUpdate();
             myListView.Groups.Clear();
             Hashtable groups = this.groupTables[column];
             ListViewGroup[] groupsArray = new ListViewGroup[groups.Count];
@@ -302,6 +305,7 @@ namespace SoapPanda
                 // returns null and the item is left without a group.
                 item.Group = (ListViewGroup) groups[value];
             }
+            myListView.EndUpdate();
         }
 
         /// <summary>

@@ -13,13 +13,19 @@ namespace SoapPanda.Tests {
 
 		/// <summary>
 		/// Save Testcase keeps the form's inputs under the name given in its dialog, with the group
-		/// of conditions added through the group and condition dialogs; the saved case passes.
+		/// of conditions added through the group and condition dialogs; the saved case passes. An
+		/// empty name keeps the dialog open.
 		/// </summary>
 		[Fact]
 		public void SavedTestCaseWithGroupConditionPasses() {
 			Ui.Run(() => {
+				bool closed = false, closedOnEmptyName = true;
 				Action<Form> answer = dialog => {
 					if (dialog is TestCaseProperty) {
+						dialog.FormClosed += delegate { closed = true; };
+						Ui.Get<TextBox>(dialog, "txtTestCaseName").Text = "";
+						Ui.Get<Button>(dialog, "btnOk").PerformClick();
+						closedOnEmptyName = closed;
 						Ui.Get<TextBox>(dialog, "txtTestCaseName").Text = "RepeatAbab";
 						Ui.Call(dialog, "addGroup_Click", null, EventArgs.Empty);
 						Ui.Get<Button>(dialog, "btnOk").PerformClick();
@@ -45,7 +51,9 @@ namespace SoapPanda.Tests {
 					panel1.Controls["count_txt"].Text = "2";
 					Ui.Call(form, "SaveTestcase_Click", null, EventArgs.Empty);
 
-					Assert.Empty(dialogs.Messages);
+					Assert.Equal(new[] { "Please enter test case name." }, dialogs.Messages);
+					Assert.False(closedOnEmptyName);
+					Assert.Equal(new[] { "RepeatAbab" }, form.Test.TestCases.Keys);
 					TestCase testCase = form.Test.TestCases["RepeatAbab"];
 					GroupCondition group = testCase.Expression.GroupConditions.Single();
 					Assert.Equal(LOGICAL_OPERATOR_TYPE.And, group.GroupOperator.LogicType);
@@ -53,6 +61,37 @@ namespace SoapPanda.Tests {
 					Assert.True(testCase.Run(out ret));
 					Assert.Equal(TestCaseStatus.Passed, testCase.Status);
 					Assert.Equal("abab", group.Conditions.Single().ActualValue);
+				}
+			});
+		}
+
+		/// <summary>
+		/// View Testcases regroups the cases by the clicked column, with visual styles on as
+		/// Program.Main sets them.
+		/// </summary>
+		[Fact]
+		public void ViewTestcasesGroupsByClickedColumn() {
+			Ui.Run(() => {
+				Application.EnableVisualStyles();
+				ListViewItem[] items = null;
+				Action<Form> answer = dialog => {
+					if (dialog is TestPlanTestCases) {
+						ListView list = Ui.Get<ListView>(dialog, "myListView");
+						Ui.Call(dialog, "myListView_ColumnClick", list, new ColumnClickEventArgs(2));
+						items = list.Items.Cast<ListViewItem>().ToArray();
+					}
+				};
+				using (new Dialogs(answer)) {
+					MdiForm mdi = Ui.ShowMain();
+					MainForm form = mdi.NewTestPlan("ViewPlan", service.WsdlUrl, service.Url, "", "", true);
+					foreach (string name in new[] { "Ra", "Rb", "Da", "Db", "Qa", "Qb" }) {
+						string method = name[0] == 'R' ? "Repeat" : name[0] == 'D' ? "Divide" : "Range";
+						form.Test.TestCases.Add(name, new TestCase(name, form.Test.AssemblyPath, form.Test.AssemblyName, "SampleService", method, null, null, ""));
+					}
+					Ui.Call(form, "viewToolStripMenuItem_Click", null, EventArgs.Empty);
+
+					Assert.Equal(6, items.Length);
+					Assert.All(items, item => Assert.Equal(item.SubItems[2].Text, item.Group.Header));
 				}
 			});
 		}
