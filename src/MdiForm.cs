@@ -30,6 +30,9 @@ namespace SoapPanda {
 			this.Icon = Resource.soap2;
 			emptyToolStrip.Items.Add(new ToolStripSeparator() { Available = false });
 			ToolStripManager.Merge(emptyToolStrip, toolStrip1);
+			// Mono merges a plan window's menus here before or after MdiChildActivate, or with no such
+			// event when another window closes; each merge and revert lays this strip out again.
+			menuStrip1.Layout += delegate { EnableFrontMenus(); };
 			suggestionDictionary = LoadDictionary(suggestionDictionaryPath);
 			if (!suggestionDictionary.ContainsKey("ComboBoxUrlHistory")) {
 				suggestionDictionary["ComboBoxUrlHistory"] = new List<string>();
@@ -121,6 +124,23 @@ namespace SoapPanda {
 		private void MdiForm_MdiChildActivate(object sender, EventArgs e) {
 			ToolStripManager.RevertMerge(toolStrip1);
 			MergeFrontToolStrip(null);
+		}
+
+		/// <summary>
+		/// Mono gives a menu shortcut to the first enabled item of this window that has it, merged
+		/// or not: only the menus merged here, the front plan window's, stay enabled.
+		/// </summary>
+		private void EnableFrontMenus() {
+			List<ToolStrip> strips = new List<ToolStrip>(Array.ConvertAll(MdiChildren, child => child.MainMenuStrip));
+			strips.Add(menuStrip1);
+			foreach (ToolStrip strip in strips) {
+				foreach (ToolStripItem item in strip.Items) {
+					ToolStripMenuItem menu = item as ToolStripMenuItem;
+					if (menu != null && menu.HasDropDownItems) {
+						menu.DropDown.Enabled = strip == menuStrip1;
+					}
+				}
+			}
 		}
 
 		/// <summary>

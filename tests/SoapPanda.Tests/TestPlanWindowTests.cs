@@ -50,7 +50,7 @@ namespace SoapPanda.Tests {
 		[Fact]
 		public void PlanWindowsHaveButtonsOnSecondToolStrip() {
 			Ui.Run(() => {
-				using (new Dialogs()) {
+				using (Dialogs dialogs = new Dialogs()) {
 					string history = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "suggestion_dictionary.xml");
 					File.Delete(history);
 					MdiForm mdi = Ui.ShowMain();
@@ -59,10 +59,24 @@ namespace SoapPanda.Tests {
 					Ui.Pump();
 					Assert.Equal(new[] { "FirstPlan", "SecondPlan" }, mdi.ToolStrip2.Items.Cast<ToolStripItem>().Select(i => i.Text));
 					Assert.Same(second, ((MainformToolStripButton) mdi.ToolStrip2.Items[1]).LaunchForm);
+					// Ctrl+T (View Testcases), as the plan in front receives it, names that plan.
+					Func<MainForm, string> viewTestcasesKey = front => {
+						Message key = Message.Create(front.Handle, 0x100, (IntPtr) Keys.T, IntPtr.Zero);
+						Assert.True((bool) Ui.Call(front, "ProcessCmdKey", key, Keys.Control | Keys.T));
+						return dialogs.Messages.Last();
+					};
+					Assert.Equal("Test Plan 'SecondPlan' doesn't have any test cases to view.", viewTestcasesKey(second));
+					// The Window menu lists the plans; its first item brings FirstPlan forward.
+					ToolStripMenuItem windowMenu = Ui.Get<ToolStripMenuItem>(mdi, "windowMenuItem");
+					windowMenu.ShowDropDown();
+					windowMenu.DropDownItems[0].PerformClick();
+					Ui.Pump();
+					Assert.Equal("Test Plan 'FirstPlan' doesn't have any test cases to view.", viewTestcasesKey(first));
 
 					first.Close();
 					Ui.Pump();
 					Assert.Same(second, ((MainformToolStripButton) mdi.ToolStrip2.Items.Cast<ToolStripItem>().Single()).LaunchForm);
+					Assert.Equal("Test Plan 'SecondPlan' doesn't have any test cases to view.", viewTestcasesKey(second));
 
 					mdi.NewTestPlan("ThirdPlan", service.WsdlUrl, service.Url, "", "", true);
 					mdi.Close();
