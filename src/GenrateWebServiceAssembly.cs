@@ -124,9 +124,19 @@ namespace SoapPanda
                 return null;
 
             // Create ServiceDescription from WSDL
-            XmlTextReader objXmltextreader = new XmlTextReader(objWSDLStream);
-            ServiceDescription objServicedescription = ServiceDescription.Read(objXmltextreader);
-            objXmltextreader.Close();
+            ServiceDescription objServicedescription;
+            try
+            {
+                // The reader closes the WSDL stream even when the document is not a WSDL.
+                using (XmlTextReader objXmltextreader = new XmlTextReader(objWSDLStream))
+                    objServicedescription = ServiceDescription.Read(objXmltextreader);
+            }
+            catch (Exception ex)
+            {
+                // A document that is not a WSDL is shown and gives no assembly, as in LoadWsdl.
+                MessageBox.Show(ex.GetBaseException().Message);
+                return null;
+            }
 
             // Create namespace for referenced service
             CodeNamespace codenamespace = new CodeNamespace(webServiceClientNamespace);
@@ -143,8 +153,17 @@ namespace SoapPanda
             servicedescriptionimporter.Style = ServiceDescriptionImportStyle.Client;
             servicedescriptionimporter.CodeGenerationOptions = CodeGenerationOptions.GenerateProperties;
 
-            // Add the namespace to the code part of the servicedescriptionimporter
-            servicedescriptionimporter.Import(codenamespace, null);
+            // Add the namespace to the code part of the servicedescriptionimporter; a namespace
+            // name that is not valid (a plan name with a space) is shown and gives no assembly.
+            try
+            {
+                servicedescriptionimporter.Import(codenamespace, null);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetBaseException().Message);
+                return null;
+            }
             StringWriter sw = new StringWriter(new System.Text.StringBuilder());
 
             // Create a C# provider
@@ -249,6 +268,9 @@ namespace SoapPanda
                     strErrors += string.Format("{0}\r\n", ce.ToString());
                 }
                 MessageBox.Show(strErrors);
+                // With errors no DLL was written, so there is no assembly to load.
+                if (compilerresults.Errors.HasErrors)
+                    return null;
             }
 
             return compilerresults.CompiledAssembly;
@@ -276,9 +298,19 @@ namespace SoapPanda
                 return null;
 
             // Create ServiceDescription from WSDL
-            XmlTextReader objXmltextreader = new XmlTextReader(objWSDLStream);
-            ServiceDescription objServicedescription = ServiceDescription.Read(objXmltextreader);
-            objXmltextreader.Close();
+            ServiceDescription objServicedescription;
+            try
+            {
+                // The reader closes the WSDL stream even when the document is not a WSDL.
+                using (XmlTextReader objXmltextreader = new XmlTextReader(objWSDLStream))
+                    objServicedescription = ServiceDescription.Read(objXmltextreader);
+            }
+            catch (Exception ex)
+            {
+                // A document that is not a WSDL is shown and gives no assembly, as in LoadWsdl.
+                MessageBox.Show(ex.GetBaseException().Message);
+                return null;
+            }
 
             // Setup the discovery documents
             DiscoveryClientDocumentCollection DiscoveryClients = new DiscoveryClientDocumentCollection();
@@ -308,8 +340,17 @@ namespace SoapPanda
             codeoptions.Style = ServiceDescriptionImportStyle.Client;
             codeoptions.CodeGenerationOptions = CodeGenerationOptions.GenerateProperties;
 
-            // Now generate it
-            ServiceDescriptionImporter.GenerateWebReferences(codeWRC, codeprovider, codecompileunit, codeoptions);
+            // Now generate it; a namespace name that is not valid (a plan name with a space) is
+            // shown and gives no assembly.
+            try
+            {
+                ServiceDescriptionImporter.GenerateWebReferences(codeWRC, codeprovider, codecompileunit, codeoptions);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.GetBaseException().Message);
+                return null;
+            }
 
             // Create code from the compile unit
             StringWriter sw = new StringWriter(new System.Text.StringBuilder());
@@ -390,6 +431,9 @@ namespace SoapPanda
                     strErrors += string.Format("{0}\r\n", ce.ToString());
                 }
                 MessageBox.Show(strErrors);
+                // With errors no DLL was written, so there is no assembly to load.
+                if (compilerresults.Errors.HasErrors)
+                    return null;
             }
 
             return compilerresults.CompiledAssembly;

@@ -1097,55 +1097,55 @@ namespace SoapPanda {
 				responseObject = m.Invoke(panel1.Instance, parms); //execute method !!!!
 				if (responseObject != null) {
 					DisplayResult(m.Name);
+				}
 
-					//	FOR OUT VARIABLES
-					int j = 0;
-					foreach (ParameterInfo cp in p) {
-						index = -1;
-						if (!cp.IsOut || parms[j] == null) {
-							j++;
-							continue;
-						}
-
-						if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_chk", cp.Name))) == -1)
-							if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_txt", cp.Name))) == -1)
-								if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_btn", cp.Name))) == -1)
-									if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_cmb", cp.Name))) == -1) {
-										j++;
-										continue;
-									}
-
-						if (panel1.Controls[index] is ComboBox) {
-							((ComboBox) panel1.Controls[index]).Text = parms[j].ToString();
-						}
-						else if (panel1.Controls[index] is CheckBox) {
-							((CheckBox) panel1.Controls[index]).Checked = (bool) parms[j];
-						}
-						else if (panel1.Controls[index] is TextBox) {
-							panel1.Controls[index].Text = parms[j].ToString();
-						}
-						else if (panel1.Controls[index] is ComplexTypeButton) {
-							ComplexTypeButton btn = (ComplexTypeButton) panel1.Controls[index];
-							panel1.Controls[index].Tag = parms[j];
-							if (btn.UserControl != null) {
-								btn.UserControl.GetAll(parms[j]);
-							}
-						}
-						else if (panel1.Controls[index] is ComplexTypeArrayButton) {
-							ComplexTypeArrayButton arrbtn = (ComplexTypeArrayButton) panel1.Controls[index];
-							// The returned array is copied into the button's ArrayList. That list
-							// is the backing store the array editor works on.
-							System.Array objs = (System.Array) parms[j];
-							((ArrayList) panel1.Controls[index].Tag).Clear();
-							for (int jj = 0; jj < objs.Length; jj++) {
-								((ArrayList) arrbtn.Tag).Add(objs.GetValue(jj));
-							}
-							if (arrbtn.UserControl != null) {
-								arrbtn.UserControl.GetAll();
-							}
-						}
+				//	FOR OUT VARIABLES
+				int j = 0;
+				foreach (ParameterInfo cp in p) {
+					index = -1;
+					if (!cp.IsOut || parms[j] == null) {
 						j++;
+						continue;
 					}
+
+					if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_chk", cp.Name))) == -1)
+						if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_txt", cp.Name))) == -1)
+							if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_btn", cp.Name))) == -1)
+								if ((index = panel1.Controls.IndexOfKey(string.Format("{0}_cmb", cp.Name))) == -1) {
+									j++;
+									continue;
+								}
+
+					if (panel1.Controls[index] is ComboBox) {
+						((ComboBox) panel1.Controls[index]).Text = parms[j].ToString();
+					}
+					else if (panel1.Controls[index] is CheckBox) {
+						((CheckBox) panel1.Controls[index]).Checked = (bool) parms[j];
+					}
+					else if (panel1.Controls[index] is TextBox) {
+						panel1.Controls[index].Text = parms[j].ToString();
+					}
+					else if (panel1.Controls[index] is ComplexTypeButton) {
+						ComplexTypeButton btn = (ComplexTypeButton) panel1.Controls[index];
+						panel1.Controls[index].Tag = parms[j];
+						if (btn.UserControl != null) {
+							btn.UserControl.GetAll(parms[j]);
+						}
+					}
+					else if (panel1.Controls[index] is ComplexTypeArrayButton) {
+						ComplexTypeArrayButton arrbtn = (ComplexTypeArrayButton) panel1.Controls[index];
+						// The returned array is copied into the button's ArrayList. That list
+						// is the backing store the array editor works on.
+						System.Array objs = (System.Array) parms[j];
+						((ArrayList) panel1.Controls[index].Tag).Clear();
+						for (int jj = 0; jj < objs.Length; jj++) {
+							((ArrayList) arrbtn.Tag).Add(objs.GetValue(jj));
+						}
+						if (arrbtn.UserControl != null) {
+							arrbtn.UserControl.GetAll();
+						}
+					}
+					j++;
 				}
 			}	catch (Exception ee) {
 				//be safe to use 'is' rather than 'as'
@@ -1255,7 +1255,8 @@ namespace SoapPanda {
 				int index = -1;
 				foreach (KeyValuePair<string, Object> kd in iDict) {
 					index = panel1.Controls.IndexOfKey(kd.Key);
-					if (index != -1) {
+					// An out parameter is saved as null and keeps what its control shows.
+					if (index != -1 && kd.Value != null) {
 						if (panel1.Controls[index] is ComboBox) {
 							((ComboBox) panel1.Controls[index]).Text = kd.Value.ToString();
 						}
@@ -1449,8 +1450,7 @@ namespace SoapPanda {
 			if (cmplxBtn.OpenState == OpenCloseState.Close) {
 				if (cmplxBtn.UserControl == null) {
 					ComplexType c = new ComplexType(soapAssembly, cmplxBtn.Tag, panel1, lockFieldDictionary, true, !bRunTestCase);
-					// The editor is named "{TypeName}_cmplx". The close branch removes it by the
-					// same key, so the two names must stay in step.
+					// The editor is named "{TypeName}_cmplx".
 					c.Name = string.Format("{0}_cmplx", cmplxBtn.Tag.GetType().Name);
 					cmplxBtn.UserControl = c;
 				}
@@ -1467,7 +1467,8 @@ namespace SoapPanda {
 				}
 			}
 			else {
-				panel1.Controls.RemoveByKey(string.Format("{0}_cmplx", cmplxBtn.Tag.GetType().Name));
+				// Another parameter of the same type has an editor of the same name.
+				panel1.Controls.Remove(cmplxBtn.UserControl);
 				cmplxBtn.OpenState = OpenCloseState.Close;
 				cmplxBtn.Text = string.Format("Set {0} Instance Field Members", cmplxBtn.Tag.GetType().Name);
 
@@ -1506,9 +1507,8 @@ namespace SoapPanda {
 				}
 			}
 			else {
-				// The key uses the element type name, matching the name set when the array editor
-				// was created.
-				panel1.Controls.RemoveByKey(string.Format("{0}_cmplx", arrBtn.ArrayType.Name));
+				// Another parameter of the same element type has an editor of the same name.
+				panel1.Controls.Remove(arrBtn.UserControl);
 				arrBtn.OpenState = OpenCloseState.Close;
 				arrBtn.Text = string.Format("Add or Remove {0} Instance Array Objects", arrBtn.ArrayType.Name);
 				for (int i = 0; i < panel1.Controls.Count; i++) {

@@ -59,7 +59,11 @@ namespace SoapPanda
         {
             instance = null;
             this.Tag = null;
-            Controls.Clear();
+            // Disposing a child removes it and frees its handle.
+            while (Controls.Count > 0)
+            {
+                Controls[0].Dispose();
+            }
         }
 
     }

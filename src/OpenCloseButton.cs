@@ -49,5 +49,15 @@ namespace SoapPanda
                 e.Graphics.DrawImage(closeBmp, new Point(0, 0));
             }
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                openBmp.Dispose();
+                closeBmp.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     } 
 }

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Reflection;
 using System.IO;
+using Microsoft.Web.Services3;
 
 namespace SoapPanda
 {
@@ -68,7 +69,8 @@ namespace SoapPanda
                     XmlSerializer valueSerializer = new XmlSerializer(typeof(TValue));
                     // Deserialize value
                     value = (TValue)valueSerializer.Deserialize(reader);
-                    this.Add(key, value);
+                    // A key given twice keeps its last value.
+                    this[key] = value;
                 }
                 catch (Exception)
                 {
@@ -80,7 +82,7 @@ namespace SoapPanda
                         {
                             XmlSerializer valueSerializer = new XmlSerializer(type);
                             value = (TValue)valueSerializer.Deserialize(reader);
-                            Add(key, value);
+                            this[key] = value;
                         }
                         else
                         {
@@ -207,7 +209,8 @@ namespace SoapPanda
         /// <returns></returns>
         private Type FindTypeInAssembly(Assembly ass, string name)
         {
-            if (ass == null)
+            // The XML names the type to create, so only a generated proxy's types are taken.
+            if (ass == null || !IsProxyAssembly(ass))
             {
                 return null;
             }
@@ -228,6 +231,15 @@ namespace SoapPanda
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Whether the assembly is a proxy generated from a WSDL: its client class derives from
+        /// WebServicesClientProtocol.
+        /// </summary>
+        private static bool IsProxyAssembly(Assembly ass)
+        {
+            return Array.Exists(ass.GetTypes(), t => t.IsSubclassOf(typeof(WebServicesClientProtocol)));
         }
 
         /// <summary>
@@ -262,6 +274,12 @@ namespace SoapPanda
                     if (tp != null)
                     {
                         return tp;
+                    }
+
+                    // Only a proxy's dependencies are looked for on disk, beside the proxy.
+                    if (!IsProxyAssembly(ass))
+                    {
+                        continue;
                     }
 
                     //the dependencies are important two since some assembies are stored in the bin and some aren't (Microsoft.Web.Service3 for example)

@@ -423,6 +423,7 @@ namespace SoapPanda
                 case "Int16":
                 case "Int64":
                 case "double":
+                case "Double":
                     return true;
             }
             return false;

@@ -67,6 +67,7 @@ namespace SoapPanda.Tests {
 
 					TreeNode describe = methods.Nodes.Cast<TreeNode>().Single(n => n.Text == "Describe");
 					Ui.Get<TreeView>(form, "treeView1").SelectedNode = describe;
+					Assert.True(orderButton.IsDisposed && itemsButton.IsDisposed);
 					((CheckBox) panel1.Controls["loud_chk"]).Checked = true;
 					panel1.Controls["shade_cmb"].Text = "Blue";
 					Ui.Call(panel1.Controls["loud_btn_lock_unlock"], "OnClick", EventArgs.Empty);

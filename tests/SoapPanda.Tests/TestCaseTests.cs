@@ -4,6 +4,10 @@ using System.Windows.Forms;
 using Xunit;
 
 namespace SoapPanda.Tests {
+	public class Scale {
+		public double[] Weights;
+	}
+
 	public class TestCaseTests : IClassFixture<SampleServiceFixture> {
 		private readonly SampleServiceFixture service;
 
@@ -94,6 +98,16 @@ namespace SoapPanda.Tests {
 					Assert.All(items, item => Assert.Equal(item.SubItems[2].Text, item.Group.Header));
 				}
 			});
+		}
+
+		/// <summary>
+		/// Save Testcase keeps a clone of a complex input: the items of its arrays of basic
+		/// values, doubles among them, keep their values.
+		/// </summary>
+		[Fact]
+		public void CloneKeepsItemsOfBasicArrays() {
+			Scale clone = (Scale) Util.Clone(typeof(Scale).Assembly, new Scale { Weights = new[] { 0.5, 1.5 } }, new Scale());
+			Assert.Equal(new[] { 0.5, 1.5 }, clone.Weights);
 		}
 	}
 }

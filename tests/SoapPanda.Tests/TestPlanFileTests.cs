@@ -5,6 +5,10 @@ using System.Reflection;
 using Xunit;
 
 namespace SoapPanda.Tests {
+	public class Probe {
+		public string Name;
+	}
+
 	public class TestPlanFileTests : IClassFixture<SampleServiceFixture> {
 		private readonly SampleServiceFixture service;
 
@@ -76,6 +80,18 @@ namespace SoapPanda.Tests {
 					Assert.Equal(repeatData, opened.Test.TestCases["Repeat_"].TestData);
 				}
 			});
+		}
+
+		/// <summary>
+		/// A saved dictionary reads back values of the known types and of the proxies' types, not
+		/// of another type that the XML names.
+		/// </summary>
+		[Fact]
+		public void DictionaryReadsNoTypeOutsideTheProxies() {
+			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Probe_lockedfield_dictionary.xml");
+			File.WriteAllText(path, "<dictionary><item><key><string>a_btn</string></key><value><Probe><Name>x</Name></Probe></value></item>"
+				+ "<item><key><string>b_btn</string></key><value><ArrayOfString><string>y</string></ArrayOfString></value></item></dictionary>");
+			Assert.Equal(new[] { "b_btn" }, MdiForm.LoadDictionary(path).Keys);
 		}
 	}
 }

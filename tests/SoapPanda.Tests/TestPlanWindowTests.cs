@@ -44,6 +44,26 @@ namespace SoapPanda.Tests {
 		}
 
 		/// <summary>
+		/// A plan name that is no namespace name, or a WSDL location that holds no WSDL, gives a
+		/// message and no plan window.
+		/// </summary>
+		[Fact]
+		public void NewPlanThatCannotBeGeneratedOpensNoWindow() {
+			Ui.Run(() => {
+				using (Dialogs dialogs = new Dialogs()) {
+					string page = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NotWsdl.html");
+					File.WriteAllText(page, "<html><body>Service</body></html>");
+					MdiForm mdi = Ui.ShowMain();
+					Assert.Null(mdi.NewTestPlan("My Plan", service.WsdlUrl, service.Url, "", "", true));
+					Assert.Null(mdi.NewTestPlan("PagePlan", page, service.Url, "", "", true));
+					Assert.Equal(2, dialogs.Messages.Count);
+					Assert.Contains("\"My Plan\"", dialogs.Messages[0]);
+					Assert.Empty(mdi.MdiChildren);
+				}
+			});
+		}
+
+		/// <summary>
 		/// Each plan window has its button on the main window's second tool strip, until it closes.
 		/// The main window closes with two plan windows open and writes the address history.
 		/// </summary>
