@@ -173,7 +173,7 @@ namespace SoapPanda
         public bool CompareXmlNode(System.Xml.XPath.XPathNavigator xmlVal1, System.Xml.XPath.XPathNavigator xmlVal2)
         {
             // Compares child presence, node type and LocalName. Namespaces and attributes are not
-            // compared, and element children are compared pairwise in order.
+            // compared, and element children are compared pairwise in order, as many on each side.
             if (xmlVal1.HasChildren != xmlVal2.HasChildren)
             {
                 return false;
@@ -203,6 +203,12 @@ namespace SoapPanda
 
                 bIter1 = iter1.MoveNext();
                 bIter2 = iter2.MoveNext();
+            }
+
+            // One side has more element children than the other.
+            if (bIter1 != bIter2)
+            {
+                return false;
             }
 
             if (iter1.Current.NodeType == System.Xml.XPath.XPathNodeType.Whitespace && iter2.Current.NodeType == System.Xml.XPath.XPathNodeType.Whitespace)

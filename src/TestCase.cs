@@ -279,8 +279,8 @@ namespace SoapPanda
 
                     if (objInstance == null)
                     {
-                        // Returns false with the status unchanged and no error message when no
-                        // type is found, so the case still shows ReadyToRun.
+                        errorMessage = string.Format("Type '{0}' not found", typeName);
+                        this.status = TestCaseStatus.Failed;
                         return false;
                     }
                 }

@@ -57,8 +57,9 @@ namespace SoapPanda
                 int EndPositionBracket = input.IndexOf(">", Position);
 
                 EndPosition = input.IndexOf("\" ", Position);
+                //otherwise the quote that closes the value, which "/>" may follow
                 if (EndPosition == -1 || EndPosition > EndPositionBracket)
-                    EndPosition = input.IndexOf("\">", Position);
+                    EndPosition = input.IndexOf("\"", input.IndexOf("\"", Position) + 1);
 
                 //caused index out of range exception on broken nodes
                 if (EndPosition > Position)                
@@ -84,7 +85,7 @@ namespace SoapPanda
                     //just in case (don't want end position to be greater than end position bracket)
                     EndPosition = input.IndexOf("\" ", Position);
                     if (EndPosition == -1 || EndPosition > EndPositionBracket)
-                        EndPosition = input.IndexOf("\">", Position);
+                        EndPosition = input.IndexOf("\"", input.IndexOf("\"", Position) + 1);
 
                     if (EndPosition > Position)
                         input = input.Remove(Position, EndPosition - Position + 1);

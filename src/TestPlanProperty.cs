@@ -117,13 +117,14 @@ namespace SoapPanda
         private void browse_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.InitialDirectory = Environment.SpecialFolder.Recent.ToString();
+            openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Recent);
             openFileDialog.FileName = null;
             
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 cmbWsdlLocation.Text = openFileDialog.FileName;
             }
+            openFileDialog.Dispose();
         }
         
         private void btnOk_Click(object sender, EventArgs e)
@@ -136,6 +137,11 @@ namespace SoapPanda
             if (String.IsNullOrEmpty(txtPlanName.Text))
             {
                 MessageBox.Show(string.Format("Test plan name must not be empty"));
+                return;
+            }
+            if (txtPlanName.Text.IndexOfAny(Path.GetInvalidFileNameChars()) != -1)
+            {
+                MessageBox.Show(string.Format("Test plan name must be a valid file name"));
                 return;
             }
 
@@ -235,9 +241,11 @@ namespace SoapPanda
         private void btnUpdateWsdl_Click(object sender, EventArgs e)
         {
             // The flag is set before the shared OK path runs, so a caller that sees
-            // DialogResult.OK can tell a WSDL update from a plain save.
+            // DialogResult.OK can tell a WSDL update from a plain save; it is cleared when that
+            // path keeps the dialog open.
             updateToWsdl = true;
             btnOk_Click(sender, e);
+            updateToWsdl = this.DialogResult == DialogResult.OK;
         }
   }
 }

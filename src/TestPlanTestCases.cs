@@ -188,6 +188,11 @@ namespace SoapPanda
 
         private void editTestcase_Click(object sender, EventArgs e)
         {
+            if (selectedTestCase == null)
+            {
+                return;
+            }
+
             TestCaseProperty dlg = new TestCaseProperty(selectedTestCase);
             dlg.ShowDialog();
         }
@@ -214,6 +219,7 @@ namespace SoapPanda
             // This removes the entry from the dictionary passed to the constructor, keyed by the
             // test case name.
             testCases.Remove(SelectedTestCase.Name);
+            selectedTestCase = null;
             testDataList.Items.Clear();
             myListView.Items.Remove(myListView.SelectedItems[0]);
         }

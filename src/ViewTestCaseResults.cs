@@ -122,6 +122,7 @@ namespace SoapPanda
                 // Opened read-only, so the condition cannot be changed from the results view.
                 ConditionProperty property = new ConditionProperty((Condition)this.listView1.SelectedItems[0].Tag, true);
                 property.ShowDialog();
+                property.Dispose();
             }
         }
 

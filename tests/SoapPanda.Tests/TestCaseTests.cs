@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -96,6 +97,42 @@ namespace SoapPanda.Tests {
 
 					Assert.Equal(6, items.Length);
 					Assert.All(items, item => Assert.Equal(item.SubItems[2].Text, item.Group.Header));
+				}
+			});
+		}
+
+		/// <summary>
+		/// After Remove, with no other case selected, Run and Edit in View Testcases act on none.
+		/// </summary>
+		[Fact]
+		public void RemovedTestCaseIsNeitherRunNorEdited() {
+			Ui.Run(() => {
+				List<Form> shown = new List<Form>();
+				Action<Form> answer = dialog => {
+					shown.Add(dialog);
+					if (dialog is TestPlanTestCases) {
+						Ui.Get<ListView>(dialog, "myListView").Items[0].Selected = true;
+						Ui.Call(dialog, "removeTestcase_Click", null, EventArgs.Empty);
+						Ui.Call(dialog, "runTestcase_Click", null, EventArgs.Empty);
+						Ui.Call(dialog, "editTestcase_Click", null, EventArgs.Empty);
+					}
+					else if (dialog.GetType().Name == "MessageBoxForm") {
+						dialog.DialogResult = DialogResult.Yes;
+					}
+				};
+				using (new Dialogs(answer)) {
+					MdiForm mdi = Ui.ShowMain();
+					MainForm form = mdi.NewTestPlan("RemovePlan", service.WsdlUrl, service.Url, "", "", true);
+					SerializableDictionary<string, object> data = new SerializableDictionary<string, object>();
+					data.Add("text_txt", "ab");
+					data.Add("count_txt", 2);
+					TestCase removed = new TestCase("Ra", form.Test.AssemblyPath, form.Test.AssemblyName, "SampleService", "Repeat", data, new TestExpression(), "");
+					form.Test.TestCases.Add("Ra", removed);
+					Ui.Call(form, "viewToolStripMenuItem_Click", null, EventArgs.Empty);
+
+					Assert.Empty(form.Test.TestCases);
+					Assert.Equal(TestCaseStatus.ReadyToRun, removed.Status);
+					Assert.Equal(new[] { "TestPlanTestCases", "MessageBoxForm" }, shown.Select(f => f.GetType().Name));
 				}
 			});
 		}

@@ -47,6 +47,7 @@ namespace SoapPanda.Tests {
 		[InlineData(ValueType.String, ARITHMATIC_OPERATOR_TYPE.Conatains, "pen,ink", "ink", true)]
 		[InlineData(ValueType.Xml, ARITHMATIC_OPERATOR_TYPE.Equals, "<a><b>1</b></a>", " <a><b>1</b></a> ", true)]
 		[InlineData(ValueType.Xml, ARITHMATIC_OPERATOR_TYPE.Equals, "<a><b>1</b></a>", "<a><c>1</c></a>", false)]
+		[InlineData(ValueType.Xml, ARITHMATIC_OPERATOR_TYPE.Equals, "<a><b>1</b><b>2</b></a>", "<a><b>1</b></a>", false)]
 		public void OperatorComparesAsValueTypeSays(ValueType valueType, ARITHMATIC_OPERATOR_TYPE operatorType, string actual, string expected, bool passes) {
 			Assert.Equal(passes, new ArithmeticOperator(operatorType).Test(actual, expected, valueType));
 		}
@@ -78,6 +79,16 @@ namespace SoapPanda.Tests {
 		[InlineData(LOGICAL_OPERATOR_TYPE.Or, true, true, false, false)]
 		public void GroupCombinesAllItsConditions(LOGICAL_OPERATOR_TYPE operatorType, bool passes, params bool[] statuses) {
 			Assert.Equal(passes, NewGroup(operatorType, statuses).Test(Summary));
+		}
+
+		/// <summary>
+		/// A namespace attribute is removed up to its closing quote, also when "/>" follows it.
+		/// </summary>
+		[Fact]
+		public void NamespaceIsRemovedFromItsElementOnly() {
+			const string reply = "<a><b xmlns=\"urn:x\"/><c>t</c></a>";
+			Assert.Equal("<a><b /><c>t</c></a>", TestExpression.CleanDefaultNamespaces(reply));
+			Assert.Equal("<a><b /><c>t</c></a>", TestExpression.CleanNamespaces(reply));
 		}
 
 		/// <summary>
