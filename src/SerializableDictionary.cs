@@ -270,16 +270,16 @@ namespace SoapPanda
             {
                 try
                 {
+                    // Only a proxy, and its dependencies beside it on disk, are looked in.
+                    if (!IsProxyAssembly(ass))
+                    {
+                        continue;
+                    }
+
                     tp = FindTypeInAssembly(ass, name);
                     if (tp != null)
                     {
                         return tp;
-                    }
-
-                    // Only a proxy's dependencies are looked for on disk, beside the proxy.
-                    if (!IsProxyAssembly(ass))
-                    {
-                        continue;
                     }
 
                     //the dependencies are important two since some assembies are stored in the bin and some aren't (Microsoft.Web.Service3 for example)
