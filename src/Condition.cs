@@ -5,7 +5,6 @@ using System.Xml.XPath;
 
 namespace SoapPanda
 {
-    //TR - 6.
     /// <summary>
     /// One condition on a reply: the value its XPath selects is compared with the expected value
     /// by the arithmetic operator, as the value type says.

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 
 namespace SoapPanda
 {
-    //TR - 4.
     /// <summary>
     /// Contains a list of conditions and applies a group operator to each conditional statement.  The group operator can
     /// be defined as a OR or AND
     /// </summary>
     public class GroupCondition
     {
-        //TR - 4.III
         //This is the operator (AND,OR) in the group (between conditions)
         private LogicalOperator groupOperator;
         public LogicalOperator GroupOperator
@@ -19,7 +17,6 @@ namespace SoapPanda
             set { groupOperator = value; }
         }
 
-        //TR - 4.I
         private List<Condition> conditions = new List<Condition>();
         public List<Condition> Conditions
         {
@@ -27,7 +24,6 @@ namespace SoapPanda
             set { conditions = value; }
         }
 			
-        //TR - 4.II
         /// <summary>
         /// Method for testing all conditions on arithmetic operator and logical group operator
         /// </summary>

@@ -9,7 +9,6 @@ namespace SoapPanda
     /// </summary>
     class LockButton : Control
     {
-        //TF - 1.II
         private SerializableDictionary<string, object> lockFieldDictionary;
         public SerializableDictionary<string, object> LockFieldDictionary
         {
@@ -23,11 +22,9 @@ namespace SoapPanda
             }
         }
 
-        //TF - 1.III
         //state of the lock
         private PushButtonState state = PushButtonState.Disabled;
 
-        //TF - 1.IV
         private LockState lockState = LockState.Unlock; 
         public LockState LockState
         {
@@ -42,26 +39,21 @@ namespace SoapPanda
             }
         }
 
-        //TF - 1.V
         private Bitmap lockBmp, unlockBmp;
 
-        //TF - 1.I
         public LockButton(SerializableDictionary<string, object> lockFieldDictionary)
         {
             TabStop = false;
             Size = new Size(13, 14);
 
-            //TF - 1.II
             this.lockFieldDictionary = lockFieldDictionary;
 
-            //TF - 1.V
             //load image from the resource file
 
             //make transparent image
             lockBmp = Resource.lock_gif_small;
             lockBmp.MakeTransparent();
 
-            //TF - 1.V
             //make transparent image
             unlockBmp = Resource.unlock_gif_small;
             unlockBmp.MakeTransparent();
@@ -69,7 +61,6 @@ namespace SoapPanda
             BackColor = Color.White;            
         }
 
-        //TF - 1.VI
         //handels "onpaint" notification
         protected override void OnPaint(PaintEventArgs e)
         {

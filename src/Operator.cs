@@ -3,7 +3,6 @@ using System.Linq;
 
 namespace SoapPanda
 {
-    //TR - 1.
     public enum ARITHMATIC_OPERATOR_TYPE
     {
         Equals, 
@@ -13,21 +12,18 @@ namespace SoapPanda
         GreaterThanEqualTo
     }
 
-    //TR - 2.
     public enum LOGICAL_OPERATOR_TYPE
     { 
         And,
         Or
     }
 
-    //TR - 3.
     /// <summary>
     /// The logical operator class.  It defines a method for combining two conditions
     /// according to its own type.
     /// </summary>
     public class LogicalOperator
     {
-        //TR - 2.I
         private LOGICAL_OPERATOR_TYPE logicType;
         public LOGICAL_OPERATOR_TYPE LogicType
         {
@@ -35,20 +31,17 @@ namespace SoapPanda
             set {logicType = value;}
         }
 
-        //TR - 2.II
         public LogicalOperator(LOGICAL_OPERATOR_TYPE logicType)
         {
             this.logicType = logicType;
         }
 
-        //TR - 2.III
         // Default operator used in computation of result from multiple conditions.
         public LogicalOperator()
         {
             logicType = LOGICAL_OPERATOR_TYPE.And;
         }
 
-        //TR - 2.IV
         /// <summary>
         ///  Comparison of logical condition over the conditions
         /// </summary>

@@ -1,6 +1,5 @@
 namespace SoapPanda
 {
-    //TF - 25.I
     /// <summary>
     /// Different possible modes of test case
     /// </summary>

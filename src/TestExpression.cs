@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 
 namespace SoapPanda
 {
-    //TR - 5.
     /// <summary>
     /// Contains a list of GroupConditions and functions for removing namespaces and tests the entire expression
     /// </summary>
@@ -15,7 +14,6 @@ namespace SoapPanda
         
         }
 
-        //TR - 5.I
         private List<GroupCondition> groupConditions = new List<GroupCondition>();
 
         public List<GroupCondition> GroupConditions
@@ -24,7 +22,6 @@ namespace SoapPanda
             set { groupConditions = value; }
         }
 
-        //TR - 5.II
         /// <summary>
         /// Method for testing all conditions in expression
         /// </summary>
@@ -98,7 +95,6 @@ namespace SoapPanda
             return input;
         }
 
-        //TR - 5.IV
         public static string CleanEmptyNamespaces(string input)
         {
             int Position = 0;

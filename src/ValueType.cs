@@ -2,6 +2,5 @@ using System;
 
 namespace SoapPanda
 {
-    //TF - 11.I
     public enum ValueType { String = 0, Int = 1, Decimal = 2, Double = 3, Xml = 4}
 }
