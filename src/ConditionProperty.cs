@@ -31,7 +31,7 @@ namespace SoapPanda
             }
         }
 
-        private void RunConditionResultDlg_Load(object sender, EventArgs e)
+        private void ConditionProperty_Load(object sender, EventArgs e)
         {
             // The lists must be bound before Text is set, because DropDownList can only select a
             // name that is already in its items.
@@ -276,7 +276,7 @@ namespace SoapPanda
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ConditionProperty";
             this.Text = "Condition Property";
-            this.Load += new System.EventHandler(this.RunConditionResultDlg_Load);
+            this.Load += new System.EventHandler(this.ConditionProperty_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

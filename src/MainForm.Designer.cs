@@ -25,7 +25,7 @@ namespace SoapPanda {
 		private System.Windows.Forms.ToolStripMenuItem saveTestPlanMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem newTestPlanMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem saveAstCtrlVToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem saveTestPlanAsMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem runAllToolStripMenuItem;
 		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
 		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusTargetIP;
@@ -91,7 +91,7 @@ namespace SoapPanda {
 			this.TestPlanMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.newTestPlanMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveTestPlanMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.saveAstCtrlVToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.saveTestPlanAsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.runAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.soapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -403,7 +403,7 @@ namespace SoapPanda {
 			this.TestPlanMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.newTestPlanMenuItem,
             this.saveTestPlanMenuItem,
-            this.saveAstCtrlVToolStripMenuItem,
+            this.saveTestPlanAsMenuItem,
             this.viewToolStripMenuItem,
             this.runAllToolStripMenuItem});
 			this.TestPlanMenuItem.MergeAction = System.Windows.Forms.MergeAction.Insert;
@@ -430,13 +430,13 @@ namespace SoapPanda {
 			this.saveTestPlanMenuItem.Text = "&Save";
 			this.saveTestPlanMenuItem.Click += new System.EventHandler(this.saveTestPlanMenuItem_Click);
 			// 
-			// saveAstCtrlVToolStripMenuItem
+			// saveTestPlanAsMenuItem
 			// 
-			this.saveAstCtrlVToolStripMenuItem.Name = "saveAstCtrlVToolStripMenuItem";
-			this.saveAstCtrlVToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.A | System.Windows.Forms.Keys.Control)));
-			this.saveAstCtrlVToolStripMenuItem.Size = new System.Drawing.Size(196, 22);
-			this.saveAstCtrlVToolStripMenuItem.Text = "Save &As";
-			this.saveAstCtrlVToolStripMenuItem.Click += new System.EventHandler(this.saveTestPlanAsMenuItem_Click);
+			this.saveTestPlanAsMenuItem.Name = "saveTestPlanAsMenuItem";
+			this.saveTestPlanAsMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.A | System.Windows.Forms.Keys.Control)));
+			this.saveTestPlanAsMenuItem.Size = new System.Drawing.Size(196, 22);
+			this.saveTestPlanAsMenuItem.Text = "Save &As";
+			this.saveTestPlanAsMenuItem.Click += new System.EventHandler(this.saveTestPlanAsMenuItem_Click);
 			// 
 			// viewToolStripMenuItem
 			// 

@@ -1487,10 +1487,10 @@ namespace SoapPanda {
 			int index = panel1.Controls.GetChildIndex(arrBtn);
 			if (arrBtn.OpenState == OpenCloseState.Close) {
 				if (arrBtn.UserControl == null) {
-					ComplexTypeArray ccc = new ComplexTypeArray(soapAssembly, (ArrayList) arrBtn.Tag, arrBtn.ArrayType
+					ComplexTypeArray cmplxArray = new ComplexTypeArray(soapAssembly, (ArrayList) arrBtn.Tag, arrBtn.ArrayType
 						, panel1, lockFieldDictionary, true, !bRunTestCase);
-					ccc.Name = string.Format("{0}_cmplx", arrBtn.ArrayType.Name);
-					arrBtn.UserControl = ccc;
+					cmplxArray.Name = string.Format("{0}_cmplx", arrBtn.ArrayType.Name);
+					arrBtn.UserControl = cmplxArray;
 				}
 				arrBtn.UserControl.Location = new System.Drawing.Point(OFFSET, arrBtn.Location.Y + CONTROL_HEIGHT);
 				panel1.Controls.Add(arrBtn.UserControl);
@@ -1613,11 +1613,11 @@ namespace SoapPanda {
 			dlg.FilterIndex = 0;
 			if (dlg.ShowDialog() == DialogResult.OK) {
 				//file name without path and extension
-				string childFormNumber = Path.GetFileName(dlg.FileName);
-				childFormNumber = childFormNumber.Substring(0, childFormNumber.LastIndexOf('.'));
+				string planName = Path.GetFileName(dlg.FileName);
+				planName = planName.Substring(0, planName.LastIndexOf('.'));
 
-				this.Test.Name = childFormNumber;
-				this.Text = childFormNumber + " Soap Tester";
+				this.Test.Name = planName;
+				this.Text = planName + " Soap Tester";
 				this.SaveTestPlan(dlg.FileName);
 			}
 			this.Refresh();

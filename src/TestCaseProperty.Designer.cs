@@ -165,7 +165,7 @@ namespace SoapPanda
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "TestCaseProperty";
             this.Text = "Testcase Property";
-            this.Load += new System.EventHandler(this.SaveTestCaseDlg_Load);
+            this.Load += new System.EventHandler(this.TestCaseProperty_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -145,7 +145,7 @@ namespace SoapPanda
             this.DialogResult = DialogResult.OK;
         }
 
-        private void SaveTestCaseDlg_Load(object sender, EventArgs e)
+        private void TestCaseProperty_Load(object sender, EventArgs e)
         {
 
         }

@@ -60,7 +60,7 @@ namespace SoapPanda
 
         #region Event Handlers
 
-        private void LoadTestCasesDlg_Load(object sender, EventArgs e)
+        private void TestPlanTestCases_Load(object sender, EventArgs e)
         {
             myListView.FullRowSelect = true;
             myListView.Sorting = SortOrder.Ascending;
@@ -157,7 +157,7 @@ namespace SoapPanda
             }
         }
 
-        private void testCaseNames_SelectedIndexChanged(object sender, EventArgs e)
+        private void myListView_SelectedIndexChanged(object sender, EventArgs e)
         {
             // This also fires when the selection is cleared. Returning early keeps the previous
             // selectedTestCase and its data rows.
@@ -524,7 +524,7 @@ namespace SoapPanda
             this.myListView.UseCompatibleStateImageBehavior = false;
             this.myListView.View = System.Windows.Forms.View.Details;
             this.myListView.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.myListView_MouseDoubleClick);
-            this.myListView.SelectedIndexChanged += new System.EventHandler(this.testCaseNames_SelectedIndexChanged);
+            this.myListView.SelectedIndexChanged += new System.EventHandler(this.myListView_SelectedIndexChanged);
             // 
             // TestPlanTestCases
             // 
@@ -545,7 +545,7 @@ namespace SoapPanda
             this.Padding = new System.Windows.Forms.Padding(5);
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.Text = "Testcases";
-            this.Load += new System.EventHandler(this.LoadTestCasesDlg_Load);
+            this.Load += new System.EventHandler(this.TestPlanTestCases_Load);
             this.Resize += new System.EventHandler(this.TestPlanTestCases_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();

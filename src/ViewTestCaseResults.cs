@@ -21,7 +21,7 @@ namespace SoapPanda
             this.testCase = testCase;
         }
 
-        private void RunTestCaseResultDlg_Load(object sender, EventArgs e)
+        private void ViewTestCaseResults_Load(object sender, EventArgs e)
         {
             #region GetTestCaseResults
             this.Text = this.testCase.Name + " Results";
@@ -80,13 +80,13 @@ namespace SoapPanda
                 ListViewGroup group = new ListViewGroup(header);
                 group.Tag = grpCondition;
                 this.listView1.Groups.Add(group);
-                foreach (Condition condition3 in grpCondition.Conditions)
+                foreach (Condition condition in grpCondition.Conditions)
                 {
                     // The order of these values must match the columns added in CreateColumns.
-                    string[] items = new string[] { condition3.XPath, Enum.GetName(typeof(ARITHMATIC_OPERATOR_TYPE), condition3.ConditionOperator.OperatorType), Enum.GetName(typeof(ValueType), condition3.ConditionValueType), condition3.Status.ToString(), condition3.ExpectedValue, condition3.ActualValue };
+                    string[] items = new string[] { condition.XPath, Enum.GetName(typeof(ARITHMATIC_OPERATOR_TYPE), condition.ConditionOperator.OperatorType), Enum.GetName(typeof(ValueType), condition.ConditionValueType), condition.Status.ToString(), condition.ExpectedValue, condition.ActualValue };
                     ListViewItem item = this.listView1.Items.Add(new ListViewItem(items, group));
                     // Green marks a passed condition and red a failed one.
-                    if (condition3.Status)
+                    if (condition.Status)
                     {
                         item.ForeColor = Color.Green;
                     }
@@ -95,7 +95,7 @@ namespace SoapPanda
                         item.ForeColor = Color.Red;
                     }
                     // The double-click handler reads the Condition back from this Tag.
-                    item.Tag = condition3;
+                    item.Tag = condition;
                 }
             }
         }
@@ -108,7 +108,7 @@ namespace SoapPanda
             }
         }
 
-        private void RunTestCaseResultDlg_Resize(object sender, EventArgs e)
+        private void ViewTestCaseResults_Resize(object sender, EventArgs e)
         {
             // The list size is derived from the form's outer size, which includes the borders and
             // the caption, minus fixed margins.
@@ -189,8 +189,8 @@ namespace SoapPanda
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ViewTestCaseResults";
             this.Text = "View Testcase Results";
-            this.Load += new System.EventHandler(this.RunTestCaseResultDlg_Load);
-            this.Resize += new System.EventHandler(this.RunTestCaseResultDlg_Resize);
+            this.Load += new System.EventHandler(this.ViewTestCaseResults_Load);
+            this.Resize += new System.EventHandler(this.ViewTestCaseResults_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
 
