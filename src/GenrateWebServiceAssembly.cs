@@ -80,11 +80,8 @@ namespace SoapPanda
                 }
                 else
                 {
-                    new FileInfo(wsdlSourceAddress);
-
                     // Load Local
-                    FileStream objLocalStream = new FileStream(wsdlSourceAddress, FileMode.Open, FileAccess.Read);
-                    objWSDLStream = objLocalStream;
+                    objWSDLStream = new FileStream(wsdlSourceAddress, FileMode.Open, FileAccess.Read);
                 }
 
                 // The returned reader wraps either the HTTP response stream or the local file
@@ -113,7 +110,7 @@ namespace SoapPanda
         /// <returns></returns>
         public static Assembly GetAssemblyFromWsdl(string webServiceClientNamespace, string wsdlSourceAddress, string username, string password, string protocol)
         {
-            string strTop = string.Empty;
+            string sourceCode = string.Empty;
 
             // Load WSDL
             TextReader objWSDLStream = LoadWsdl(wsdlSourceAddress, username, password, protocol);
@@ -173,37 +170,37 @@ namespace SoapPanda
             codeprovider.GenerateCodeFromNamespace(codenamespace, sw, null);
 
             // previous output
-            strTop = sw.GetStringBuilder().ToString();
+            sourceCode = sw.GetStringBuilder().ToString();
             sw.Close();
 
             // Modification
-            strTop = strTop.Replace("System.Web.Services.Protocols.SoapHttpClientProtocol",
+            sourceCode = sourceCode.Replace("System.Web.Services.Protocols.SoapHttpClientProtocol",
                 "Microsoft.Web.Services3.WebServicesClientProtocol");
 
             // The base class was swapped to the WSE 3.0 WebServicesClientProtocol above, which is
             // why the WSE assembly is referenced below.
-            int answer = 0;
-            FileInfo fileinfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            string strNew = string.Format("[SoapPanda.SoapLoggerAttribute(Filename = \"{0}.txt\")]\r\n", webServiceClientNamespace);
+            int position = 0;
+            string loggerAttribute = string.Format("[SoapPanda.SoapLoggerAttribute(Filename = \"{0}.txt\")]\r\n", webServiceClientNamespace);
 
             // Puts the logger attribute above every document-style method attribute. The search
             // restarts past both the inserted text and the matched marker so the same method is
-            // not tagged twice. For namespace "Foo", strNew is 55 characters and the marker is 49,
-            // so a match at 100 resumes the search at 204. SoapRpcMethod methods are not matched.
-            while ((answer = strTop.IndexOf("[System.Web.Services.Protocols.SoapDocumentMethod", answer)) != -1)
+            // not tagged twice. For namespace "Foo", loggerAttribute is 55 characters and the
+            // marker is 49, so a match at 100 resumes the search at 204. SoapRpcMethod methods are
+            // not matched.
+            while ((position = sourceCode.IndexOf("[System.Web.Services.Protocols.SoapDocumentMethod", position)) != -1)
             {
-                strTop = strTop.Insert(answer, strNew);
-                answer += string.Format("[System.Web.Services.Protocols.SoapDocumentMethod").Length + strNew.Length;
+                sourceCode = sourceCode.Insert(position, loggerAttribute);
+                position += string.Format("[System.Web.Services.Protocols.SoapDocumentMethod").Length + loggerAttribute.Length;
             }
 
-            answer = 0;
+            position = 0;
             // Adds XmlAnyElement to each XmlNode member whose declaration begins with "public
             // System.Xml.XmlNode Data", including any longer name that starts with Data. The index
             // skips the attribute plus the matched text.
-            while ((answer = strTop.IndexOf("public System.Xml.XmlNode Data", answer)) != -1)
+            while ((position = sourceCode.IndexOf("public System.Xml.XmlNode Data", position)) != -1)
             {
-                strTop = strTop.Insert(answer, "[System.Xml.Serialization.XmlAnyElementAttribute()]\r\n");
-                answer += string.Format("[System.Xml.Serialization.XmlAnyElementAttribute()]\r\npublic System.Xml.XmlNode Data").Length;
+                sourceCode = sourceCode.Insert(position, "[System.Xml.Serialization.XmlAnyElementAttribute()]\r\n");
+                position += string.Format("[System.Xml.Serialization.XmlAnyElementAttribute()]\r\npublic System.Xml.XmlNode Data").Length;
             }
 
             // check for the folder structure
@@ -230,9 +227,9 @@ namespace SoapPanda
             FileStream filestream = new FileStream(dirinfoCode.FullName + "\\"
               + sworkFile + ".cs", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             // This encoding writes no byte order mark. The saved file is only a copy, because
-            // compilation uses strTop directly.
+            // compilation uses sourceCode directly.
             UTF8Encoding utf8encoding = new UTF8Encoding();
-            byte[] codeBytes = utf8encoding.GetBytes(strTop);
+            byte[] codeBytes = utf8encoding.GetBytes(sourceCode);
             filestream.Write(codeBytes, 0, codeBytes.Length);
             filestream.Close();
 
@@ -256,7 +253,7 @@ namespace SoapPanda
             compilerparameters.IncludeDebugInformation = true;
 
             CompilerResults compilerresults =
-                codeprovider.CompileAssemblyFromSource(compilerparameters, strTop);
+                codeprovider.CompileAssemblyFromSource(compilerparameters, sourceCode);
 
             // Errors also contains warnings, so this message can appear even when the DLL was
             // built.
@@ -289,7 +286,7 @@ namespace SoapPanda
         {
             // Same pipeline as GetAssemblyFromWsdl, but it generates through a WebReference and a
             // full compile unit instead of a bare namespace.
-            string strTop = string.Empty;
+            string sourceCode = string.Empty;
 
             // Load WSDL
             TextReader objWSDLStream = LoadWsdl(wsdlSourceAddress, username, password, protocol);
@@ -359,28 +356,27 @@ namespace SoapPanda
             codeprovider.GenerateCodeFromCompileUnit(codecompileunit, sw, new CodeGeneratorOptions());
 
             // previous output
-            strTop = sw.GetStringBuilder().ToString();
+            sourceCode = sw.GetStringBuilder().ToString();
             sw.Close();
 
             // Modification
-            strTop = strTop.Replace("System.Web.Services.Protocols.SoapHttpClientProtocol",
+            sourceCode = sourceCode.Replace("System.Web.Services.Protocols.SoapHttpClientProtocol",
                 "Microsoft.Web.Services3.WebServicesClientProtocol");
 
-            int answer = 0;
-            FileInfo fileinfo = new FileInfo(Assembly.GetExecutingAssembly().Location);
-            string strNew = string.Format("[SoapPanda.SoapLoggerAttribute(Filename = \"{0}.txt\")]\r\n", webServiceClientNamespace);
+            int position = 0;
+            string loggerAttribute = string.Format("[SoapPanda.SoapLoggerAttribute(Filename = \"{0}.txt\")]\r\n", webServiceClientNamespace);
 
-            while ((answer = strTop.IndexOf("[System.Web.Services.Protocols.SoapDocumentMethod", answer)) != -1)
+            while ((position = sourceCode.IndexOf("[System.Web.Services.Protocols.SoapDocumentMethod", position)) != -1)
             {
-                strTop = strTop.Insert(answer, strNew);
-                answer += string.Format("[System.Web.Services.Protocols.SoapDocumentMethod").Length + strNew.Length;
+                sourceCode = sourceCode.Insert(position, loggerAttribute);
+                position += string.Format("[System.Web.Services.Protocols.SoapDocumentMethod").Length + loggerAttribute.Length;
             }
 
-            answer = 0;
-            while ((answer = strTop.IndexOf("public System.Xml.XmlNode Data", answer)) != -1)
+            position = 0;
+            while ((position = sourceCode.IndexOf("public System.Xml.XmlNode Data", position)) != -1)
             {
-                strTop = strTop.Insert(answer, "[System.Xml.Serialization.XmlAnyElementAttribute()]\r\n");
-                answer += string.Format("[System.Xml.Serialization.XmlAnyElementAttribute()]\r\npublic System.Xml.XmlNode Data").Length;
+                sourceCode = sourceCode.Insert(position, "[System.Xml.Serialization.XmlAnyElementAttribute()]\r\n");
+                position += string.Format("[System.Xml.Serialization.XmlAnyElementAttribute()]\r\npublic System.Xml.XmlNode Data").Length;
             }
 
             // check for the folder structure
@@ -403,7 +399,7 @@ namespace SoapPanda
             FileStream filestream = new FileStream(dirinfoCode.FullName + "\\"
               + sworkFile + ".cs", FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
             UTF8Encoding utf8encoding = new UTF8Encoding();
-            byte[] codeBytes = utf8encoding.GetBytes(strTop);
+            byte[] codeBytes = utf8encoding.GetBytes(sourceCode);
             filestream.Write(codeBytes, 0, codeBytes.Length);
             filestream.Close();
 
@@ -421,7 +417,7 @@ namespace SoapPanda
             compilerparameters.IncludeDebugInformation = true;
 
             CompilerResults compilerresults =
-                codeprovider.CompileAssemblyFromSource(compilerparameters, strTop);
+                codeprovider.CompileAssemblyFromSource(compilerparameters, sourceCode);
 
             if (compilerresults.Errors.Count > 0)
             {
