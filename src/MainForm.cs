@@ -1703,7 +1703,7 @@ namespace SoapPanda {
 			}
 			//CLOSE FROM MDI PARENT
 			if (MdiParent != null && MdiParent is MdiForm) {
-				ToolStrip ts = (ToolStrip) ((MdiForm) MdiParent).ToolStrip2;
+				ToolStrip ts = ((MdiForm) MdiParent).ToolStrip2;
 				// Removes this form's launch button from the parent toolstrip. Only the first
 				// match is removed.
 				foreach (ToolStripItem tsi in ts.Items) {

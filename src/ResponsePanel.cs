@@ -167,8 +167,7 @@ namespace SoapPanda
 
             MemoryStream outStream = new MemoryStream(1024);
             xsltTransform.Transform(xmlreader, null, outStream);
-            String str = encoding.GetString(outStream.ToArray());
-            browser.DocumentText = str;
+            browser.DocumentText = encoding.GetString(outStream.ToArray());
 
             // SetDisplay only swaps controls when the requested mode differs from the current
             // field value, so the right view ends up added once.
@@ -284,7 +283,6 @@ namespace SoapPanda
                     // The file is deleted first so that a shorter reply does not leave old bytes
                     // at the end of a longer earlier file.
                     if (fileInfo.Exists) File.Delete(fileInfo.FullName);
-                    XmlSerializer serializer = new XmlSerializer(Instance.GetType());
                     streamWriter = new StreamWriter(fileInfo.FullName);
                     streamWriter.Write(instanceXML);
                     streamWriter.Close();
